@@ -262,8 +262,8 @@ namespace IPMICore.Commands
                             int namelen = Math.Max(retlength[0] - 48, 0);
                             string SensorName = ConversionUtils.NewString(byteresult, 48, namelen);
                             sr.SensorName = SensorName;
-                            sr.Maximum = (int)byteresult[34];
-                            sr.Minimum = (int)byteresult[35];
+                            sr.Maximum = byteresult[34];
+                            sr.Minimum = byteresult[35];
   
                             int Linearization = byteresult[23] & 127;
                             // M is 10 bits: the top two bits of byte 25 (mask 192) times 4 land in

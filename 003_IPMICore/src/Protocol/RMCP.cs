@@ -54,7 +54,7 @@ namespace IPMICore.Protocol
          *	编码：将报文编为byte[]类型
          *  @return 编码后的byte[]数组长度
          */
-        public int Encode(byte[] rawData)
+        public virtual int Encode(byte[] rawData)
         {
             int iPointer = 0;
             //RMCP Header
@@ -113,7 +113,7 @@ namespace IPMICore.Protocol
         * @param recvBuf, IPMI报文或者PET报文对应的返回值原始byte数组
         * @param authcodeflag 认证码，假如返回值是基于PET的，那么长度要不同于IPMI报文,IPMI报文为45（byte）
         */
-        public void ResolvePacket(byte[] recvBuf, int authcodeflag, int recvLength)
+        public virtual void ResolvePacket(byte[] recvBuf, int authcodeflag, int recvLength)
         {
 
             byte[] oneByte = new byte[1];

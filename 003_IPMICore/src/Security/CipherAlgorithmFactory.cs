@@ -9,7 +9,7 @@ namespace IPMICore.Security
         {
             //Get Negotiated authentication Algorithm
             RAKPAlgorithm rakpAlgorithm = null;
-            AuthenticationAlgorithm authAlgo = session.cipherSuite.getAuthenticationAlgorithm();
+            AuthenticationAlgorithm authAlgo = (AuthenticationAlgorithm)session.cipherSuite.getAuthenticationAlgorithm();
             switch (authAlgo)
             {
                 case AuthenticationAlgorithm.NONE:
@@ -37,7 +37,7 @@ namespace IPMICore.Security
         {
             //Get Negotiated integrity Algorithm
             IntegrityAlgorithm integrityAlgorithm = null;
-            IntegrityAlgorithms intAlgo = session.cipherSuite.getIntegrityAlgorithm();
+            IntegrityAlgorithms intAlgo = (IntegrityAlgorithms)session.cipherSuite.getIntegrityAlgorithm();
 
             switch (intAlgo)
             {
