@@ -12,11 +12,17 @@ namespace IPMICore
     {
         private SessionManager _sessionManager = new SessionManager();
         private Commands.DeviceCommands _deviceCommands;
+        private Commands.PowerControlCommands _powerCommands;
+        private Commands.SensorCommands _sensorCommands;
+        private Commands.UserMgmtCommands _userCommands;
 
         public void Initilize(string IPAddress)
         {
             _sessionManager.InitSessionManager(IPAddress);
             _deviceCommands = new Commands.DeviceCommands(_sessionManager);
+            _powerCommands = new Commands.PowerControlCommands(_sessionManager);
+            _sensorCommands = new Commands.SensorCommands(_sessionManager);
+            _userCommands = new Commands.UserMgmtCommands(_sessionManager);
         }
 
         public bool Login(string username, string password)
