@@ -200,7 +200,7 @@ namespace IPMICore.Protocol
                         retValue.Add(threeByte1);
                     }
                 }
-                else if (cmd == 56)
+                else if (cmd == 56 && compeletecode == 0)
                 {
                     byte[] oneByte3 = new byte[1];
                     byte[] oneByte4 = new byte[1];
