@@ -714,8 +714,8 @@ namespace IPMICore
         /// <summary>
         /// Bit 7 of TypeCode is the direction flag (clear means assertion) and bits 0-6 are the
         /// event type; the low nibble of EData1 is the offset. Example: 0x81 with EData1 0x02 gives
-        /// "De-assertion: Lower_Critical_-_going_low". SType, EData2, EData3 and productID are not
-        /// read.
+        /// "De-assertion: Lower_Critical_-_going_low". SType is read only for sensor-specific events;
+        /// EData2, EData3 and productID are not read.
         /// </summary>
         public string getEventType(int TypeCode, byte SType, byte EData1, byte EData2, byte EData3, byte[] productID)
         {
@@ -745,6 +745,8 @@ namespace IPMICore
             }
             else if (code == 0x6F || code == 0x70)
             {
+                // Sensor-specific: the offset is looked up under the sensor type SType.
+                name = name + LookupSensorType(SType, (EData1 & 0x0f));
             }
             else if (code >= 0x70 && code <= 0x7F)
             {

@@ -15,6 +15,8 @@ namespace IPMICore
         private Commands.PowerControlCommands _powerCommands;
         private Commands.SensorCommands _sensorCommands;
         private Commands.UserMgmtCommands _userCommands;
+        private Commands.EventLogCommands _eventLogCommands;
+        private Commands.FRUCommands _fruCommands;
 
         public void Initilize(string IPAddress)
         {
@@ -23,6 +25,8 @@ namespace IPMICore
             _powerCommands = new Commands.PowerControlCommands(_sessionManager);
             _sensorCommands = new Commands.SensorCommands(_sessionManager);
             _userCommands = new Commands.UserMgmtCommands(_sessionManager);
+            _eventLogCommands = new Commands.EventLogCommands(_sessionManager);
+            _fruCommands = new Commands.FRUCommands(_sessionManager);
         }
 
         public bool Login(string username, string password)
@@ -54,10 +58,28 @@ namespace IPMICore
         }
 
         public SystemPowerInfo GetPowerInfo() { throw new NotImplementedException(); }
-        public FRUInfo GetFRUInfo() { throw new NotImplementedException(); }
-        public EventLogInfo GetEventLogInfo() { throw new NotImplementedException(); }
-        public List<EventLog> GetEvents(int Start, int End, int TotalEntries) { throw new NotImplementedException(); }
-        public bool ClearAllEventLogs() { throw new NotImplementedException(); }
+
+        public FRUInfo GetFRUInfo()
+        {
+            return _fruCommands.GetFRUInfo();
+        }
+
+        public EventLogInfo GetEventLogInfo()
+        {
+            return _eventLogCommands.GetEventLogInfo();
+        }
+
+        public List<EventLog> GetEvents(int Start, int End, int TotalEntries)
+        {
+            // The walk ends at End, or at the log's last record, so TotalEntries is not needed.
+            return _eventLogCommands.GetEvents(Start, End);
+        }
+
+        public bool ClearAllEventLogs()
+        {
+            return _eventLogCommands.ClearAllEventLogs();
+        }
+
         public List<SensorRecords> GetSensorRecords() { throw new NotImplementedException(); }
         public SensorReading GetSensorReading(SensorRecords record) { throw new NotImplementedException(); }
         public List<User> GetUsers() { throw new NotImplementedException(); }
