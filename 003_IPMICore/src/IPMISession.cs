@@ -53,25 +53,94 @@ namespace IPMICore
             return verInfo;
         }
 
-        public SystemPowerInfo GetPowerInfo() { throw new NotImplementedException(); }
+        public SystemPowerInfo GetPowerInfo()
+        {
+            SystemPowerInfo powerInfo = new SystemPowerInfo();
+            powerInfo.PowerOnOff = _powerCommands.GetChassisPowerInfo();
+            // Devices that do not answer Get ACPI Power State leave the state texts null.
+            Models.ACPIInfo acpi = _powerCommands.GetACPIPowerState();
+            if (acpi != null)
+            {
+                powerInfo.SystemPower = acpi.getSystemStateInfo();
+                powerInfo.StateDescription = acpi.getSystemStateDescription();
+                powerInfo.DeviceState = acpi.getDeviceStateInfo();
+            }
+            return powerInfo;
+        }
+
         public FRUInfo GetFRUInfo() { throw new NotImplementedException(); }
         public EventLogInfo GetEventLogInfo() { throw new NotImplementedException(); }
         public List<EventLog> GetEvents(int Start, int End, int TotalEntries) { throw new NotImplementedException(); }
         public bool ClearAllEventLogs() { throw new NotImplementedException(); }
-        public List<SensorRecords> GetSensorRecords() { throw new NotImplementedException(); }
-        public SensorReading GetSensorReading(SensorRecords record) { throw new NotImplementedException(); }
-        public List<User> GetUsers() { throw new NotImplementedException(); }
-        public bool NewUser(string username, string password, byte privilege) { throw new NotImplementedException(); }
-        public int DeleteUser(string username) { throw new NotImplementedException(); }
-        public bool ChangePassword(string username, string password) { throw new NotImplementedException(); }
-        public bool UpdatePrivilege(string username, byte Privilege) { throw new NotImplementedException(); }
+
+        public List<SensorRecords> GetSensorRecords()
+        {
+            return _sensorCommands.GetSensorRecords();
+        }
+
+        public SensorReading GetSensorReading(SensorRecords record)
+        {
+            return _sensorCommands.GetSensorReading(record);
+        }
+
+        public List<User> GetUsers()
+        {
+            return _userCommands.GetUsers();
+        }
+
+        // The calls by name and the new-ID choice read the user cache, so it is filled first.
+        public bool NewUser(string username, string password, byte privilege)
+        {
+            _userCommands.GetInternalUsers();
+            return _userCommands.NewUser(username, password, privilege);
+        }
+
+        public int DeleteUser(string username)
+        {
+            _userCommands.GetInternalUsers();
+            return _userCommands.DeleteUser(username);
+        }
+
+        public bool ChangePassword(string username, string password)
+        {
+            _userCommands.GetInternalUsers();
+            return _userCommands.ChangePassword(username, password);
+        }
+
+        public bool UpdatePrivilege(string username, byte Privilege)
+        {
+            _userCommands.GetInternalUsers();
+            return _userCommands.UpdatePrivilege(username, Privilege);
+        }
+
         public LANInfo GetLanInfo() { throw new NotImplementedException(); }
         public bool SetLanInfo(LANInfo laninfo) { throw new NotImplementedException(); }
-        public bool ColdReset() { throw new NotImplementedException(); }
-        public bool WarmReset() { throw new NotImplementedException(); }
-        public bool PowerDown() { throw new NotImplementedException(); }
-        public bool PowerUp() { throw new NotImplementedException(); }
-        public bool PowerCycle() { throw new NotImplementedException(); }
+
+        public bool ColdReset()
+        {
+            return _powerCommands.ColdReset();
+        }
+
+        public bool WarmReset()
+        {
+            return _powerCommands.WarmReset();
+        }
+
+        public bool PowerDown()
+        {
+            return _powerCommands.sendPowerDown();
+        }
+
+        public bool PowerUp()
+        {
+            return _powerCommands.sendPowerUp();
+        }
+
+        public bool PowerCycle()
+        {
+            return _powerCommands.sendPowerCycle();
+        }
+
         public PEFInfo GetPEFInfo() { throw new NotImplementedException(); }
         public List<EventFilter> GetEventFilters() { throw new NotImplementedException(); }
         public List<AlertPolicy> GetAlertPolicy() { throw new NotImplementedException(); }

@@ -190,9 +190,9 @@ namespace IPMICore.Commands
                 {
                     bresult = false;
                     ByteToRead[0] = 0;
-                    int readAll = -1;
-                    // A byte count of 0xFF (cast from -1) asks for the whole record in one read. A
-                    // controller may return only part of it, and the loop below fetches the rest.
+                    int readAll = 16;
+                    // The first read asks for 16 bytes: a controller may refuse 0xFF (the whole
+                    // record) with 0xCA, as ipmi_sim does. The loop below fetches the rest.
                     if (GetSDRRecord(Offset, RecordID, NextRecordID, ByteToRead, byteresult, retlength, (byte)readAll))
                     {
                         SensorRecords sr = new SensorRecords();
