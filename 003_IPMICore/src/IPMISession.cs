@@ -15,6 +15,8 @@ namespace IPMICore
         private Commands.PowerControlCommands _powerCommands;
         private Commands.SensorCommands _sensorCommands;
         private Commands.UserMgmtCommands _userCommands;
+        private Commands.LANCommands _lanCommands;
+        private Commands.PEFCommands _pefCommands;
 
         public void Initilize(string IPAddress)
         {
@@ -23,6 +25,8 @@ namespace IPMICore
             _powerCommands = new Commands.PowerControlCommands(_sessionManager);
             _sensorCommands = new Commands.SensorCommands(_sessionManager);
             _userCommands = new Commands.UserMgmtCommands(_sessionManager);
+            _lanCommands = new Commands.LANCommands(_sessionManager);
+            _pefCommands = new Commands.PEFCommands(_sessionManager);
         }
 
         public bool Login(string username, string password)
@@ -65,21 +69,21 @@ namespace IPMICore
         public int DeleteUser(string username) { throw new NotImplementedException(); }
         public bool ChangePassword(string username, string password) { throw new NotImplementedException(); }
         public bool UpdatePrivilege(string username, byte Privilege) { throw new NotImplementedException(); }
-        public LANInfo GetLanInfo() { throw new NotImplementedException(); }
-        public bool SetLanInfo(LANInfo laninfo) { throw new NotImplementedException(); }
+        public LANInfo GetLanInfo() { return _lanCommands.GetLanInfo(); }
+        public bool SetLanInfo(LANInfo laninfo) { return _lanCommands.SetLanInfo(laninfo); }
         public bool ColdReset() { throw new NotImplementedException(); }
         public bool WarmReset() { throw new NotImplementedException(); }
         public bool PowerDown() { throw new NotImplementedException(); }
         public bool PowerUp() { throw new NotImplementedException(); }
         public bool PowerCycle() { throw new NotImplementedException(); }
-        public PEFInfo GetPEFInfo() { throw new NotImplementedException(); }
-        public List<EventFilter> GetEventFilters() { throw new NotImplementedException(); }
-        public List<AlertPolicy> GetAlertPolicy() { throw new NotImplementedException(); }
-        public List<LANDestinationInfo> GetLANDestinationInfo() { throw new NotImplementedException(); }
-        public int GetNumberOfAlertPolicies() { throw new NotImplementedException(); }
-        public int GetNumberOfLANDestinations() { throw new NotImplementedException(); }
-        public bool SetEventFilter(EventFilter filter) { throw new NotImplementedException(); }
-        public bool SetAlertPolicy(AlertPolicy policy) { throw new NotImplementedException(); }
-        public bool SetLANDestinationInfo(byte channelNo, LANDestinationInfo lanDestInfo) { throw new NotImplementedException(); }
+        public PEFInfo GetPEFInfo() { return _pefCommands.GetPEFInfo(); }
+        public List<EventFilter> GetEventFilters() { return _pefCommands.GetEventFilters(); }
+        public List<AlertPolicy> GetAlertPolicy() { return _pefCommands.GetAlertPolicy(); }
+        public List<LANDestinationInfo> GetLANDestinationInfo() { return _lanCommands.GetLANDestinationInfo(); }
+        public int GetNumberOfAlertPolicies() { return _pefCommands.GetNumberOfAlertPolicies(); }
+        public int GetNumberOfLANDestinations() { return _lanCommands.GetNumberOfLANDestinations(); }
+        public bool SetEventFilter(EventFilter filter) { return _pefCommands.SetEventFilter(filter); }
+        public bool SetAlertPolicy(AlertPolicy policy) { return _pefCommands.SetAlertPolicy(policy); }
+        public bool SetLANDestinationInfo(byte channelNo, LANDestinationInfo lanDestInfo) { return _lanCommands.SetLANDestinationInfo(channelNo, lanDestInfo); }
     }
 }
