@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using Models;
 
@@ -17,6 +16,8 @@ namespace IPMICore
         private Commands.UserMgmtCommands _userCommands;
         private Commands.EventLogCommands _eventLogCommands;
         private Commands.FRUCommands _fruCommands;
+        private Commands.LANCommands _lanCommands;
+        private Commands.PEFCommands _pefCommands;
 
         public void Initilize(string IPAddress)
         {
@@ -27,6 +28,8 @@ namespace IPMICore
             _userCommands = new Commands.UserMgmtCommands(_sessionManager);
             _eventLogCommands = new Commands.EventLogCommands(_sessionManager);
             _fruCommands = new Commands.FRUCommands(_sessionManager);
+            _lanCommands = new Commands.LANCommands(_sessionManager);
+            _pefCommands = new Commands.PEFCommands(_sessionManager);
         }
 
         public bool Login(string username, string password)
@@ -133,8 +136,16 @@ namespace IPMICore
             return _userCommands.UpdatePrivilege(username, Privilege);
         }
 
-        public LANInfo GetLanInfo() { throw new NotImplementedException(); }
-        public bool SetLanInfo(LANInfo laninfo) { throw new NotImplementedException(); }
+        public LANInfo GetLanInfo()
+        {
+            return _lanCommands.GetLanInfo();
+        }
+
+        public bool SetLanInfo(LANInfo laninfo)
+        {
+            return _lanCommands.SetLanInfo(laninfo);
+        }
+
 
         public bool ColdReset()
         {
@@ -161,14 +172,49 @@ namespace IPMICore
             return _powerCommands.sendPowerCycle();
         }
 
-        public PEFInfo GetPEFInfo() { throw new NotImplementedException(); }
-        public List<EventFilter> GetEventFilters() { throw new NotImplementedException(); }
-        public List<AlertPolicy> GetAlertPolicy() { throw new NotImplementedException(); }
-        public List<LANDestinationInfo> GetLANDestinationInfo() { throw new NotImplementedException(); }
-        public int GetNumberOfAlertPolicies() { throw new NotImplementedException(); }
-        public int GetNumberOfLANDestinations() { throw new NotImplementedException(); }
-        public bool SetEventFilter(EventFilter filter) { throw new NotImplementedException(); }
-        public bool SetAlertPolicy(AlertPolicy policy) { throw new NotImplementedException(); }
-        public bool SetLANDestinationInfo(byte channelNo, LANDestinationInfo lanDestInfo) { throw new NotImplementedException(); }
+        public PEFInfo GetPEFInfo()
+        {
+            return _pefCommands.GetPEFInfo();
+        }
+
+        public List<EventFilter> GetEventFilters()
+        {
+            return _pefCommands.GetEventFilters();
+        }
+
+        public List<AlertPolicy> GetAlertPolicy()
+        {
+            return _pefCommands.GetAlertPolicy();
+        }
+
+        public List<LANDestinationInfo> GetLANDestinationInfo()
+        {
+            return _lanCommands.GetLANDestinationInfo();
+        }
+
+        public int GetNumberOfAlertPolicies()
+        {
+            return _pefCommands.GetNumberOfAlertPolicies();
+        }
+
+        public int GetNumberOfLANDestinations()
+        {
+            return _lanCommands.GetNumberOfLANDestinations();
+        }
+
+        public bool SetEventFilter(EventFilter filter)
+        {
+            return _pefCommands.SetEventFilter(filter);
+        }
+
+        public bool SetAlertPolicy(AlertPolicy policy)
+        {
+            return _pefCommands.SetAlertPolicy(policy);
+        }
+
+        public bool SetLANDestinationInfo(byte channelNo, LANDestinationInfo lanDestInfo)
+        {
+            return _lanCommands.SetLANDestinationInfo(channelNo, lanDestInfo);
+        }
     }
 }
