@@ -17,8 +17,14 @@ namespace IPMICore.Utils
             client.Client.ReceiveTimeout = receiveTimeout;
         }
 
+        /// <summary>
+        /// Drops replies that came too late for an earlier request, then sends.
+        /// </summary>
         public void Send(string ipAddress, byte[] data, int length)
         {
+            IPEndPoint remote = new IPEndPoint(IPAddress.Any, 0);
+            while (client.Available > 0)
+                client.Receive(ref remote);
             client.Send(data, length, new IPEndPoint(IPAddress.Parse(ipAddress), RMCPPort));
         }
 
