@@ -53,10 +53,9 @@ namespace IPMICore
             if (info == null)
                 return null;
             DeviceVerInfo verInfo = new DeviceVerInfo();
-            // Major firmware revision in bits 0-6, minor as two BCD digits; the IPMI version is
-            // BCD with the major digit in the low nibble.
+            // Major firmware revision in bits 0-6, minor as two BCD digits.
             verInfo.FirmwareVersion = (info.firmwareRevision1 & 0x7F) + "." + info.firmwareRevision2.ToString("X2");
-            verInfo.IPMIVersion = (info.IPMIVersion & 0x0F) + "." + (info.IPMIVersion >> 4);
+            verInfo.IPMIVersion = Utils.ConversionUtils.VersionText(info.IPMIVersion);
             return verInfo;
         }
 
@@ -145,7 +144,6 @@ namespace IPMICore
         {
             return _lanCommands.SetLanInfo(laninfo);
         }
-
 
         public bool ColdReset()
         {

@@ -30,8 +30,7 @@ namespace IPMICore.Commands
                 ArrayList ret = _sessionManager._protocolManager.rmcpPlusPacket.retValue;
                 byte version = ((byte[])ret[0])[0];
                 info = new EventLogInfo();
-                // The version is BCD with the major digit in the low nibble: 0x51 is 1.5.
-                info.SELVersion = (version & 0x0F) + "." + (version >> 4);
+                info.SELVersion = ConversionUtils.VersionText(version);
                 info.TotalEntries = ConversionUtils.ByteToInt((byte[])ret[1], 0, 2).ToString();
                 info.FreeSpace = ConversionUtils.ByteToInt((byte[])ret[2], 0, 2).ToString();
                 info.REA = ToDateText((byte[])ret[3], 0);

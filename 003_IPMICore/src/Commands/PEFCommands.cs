@@ -26,9 +26,8 @@ namespace IPMICore.Commands
                 return null;
             byte[] d = (byte[])_sessionManager._protocolManager.rmcpPlusPacket.retValue[0];
             PEFInfo info = new PEFInfo();
-            // The version is BCD with the major digit in the low nibble (0x51 is 1.5); the action
-            // support bits are given as hex.
-            info.PefVersion = (d[0] & 0x0F) + "." + (d[0] >> 4);
+            // The action support bits are given as hex.
+            info.PefVersion = Utils.ConversionUtils.VersionText(d[0]);
             info.ActionSup = d[1].ToString("X2");
             info.NumEvtFilter = d[2].ToString();
             return info;

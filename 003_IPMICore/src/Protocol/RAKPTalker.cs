@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Security.Cryptography;
 using IPMICore.Security;
 using IPMICore.Utils;
@@ -77,8 +78,8 @@ namespace IPMICore.Protocol
             }
 
             _session.SIK = sik;
-            _session.K1 = _rakp.mac(sik, repeat(0x01, 20));
-            _session.K2 = _rakp.mac(sik, repeat(0x02, 20));
+            _session.K1 = _rakp.mac(sik, Enumerable.Repeat((byte)0x01, 20).ToArray());
+            _session.K2 = _rakp.mac(sik, Enumerable.Repeat((byte)0x02, 20).ToArray());
             Array.Copy(managedSessionID, _session.SessionID, 4);
             Array.Clear(_session.InboundSessionSeq, 0, 4);
             return true;
@@ -202,14 +203,6 @@ namespace IPMICore.Protocol
                 Array.Copy(part, 0, result, offset, part.Length);
                 offset += part.Length;
             }
-            return result;
-        }
-
-        private static byte[] repeat(byte value, int count)
-        {
-            byte[] result = new byte[count];
-            for (int i = 0; i < count; i++)
-                result[i] = value;
             return result;
         }
     }

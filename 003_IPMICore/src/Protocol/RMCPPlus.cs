@@ -81,9 +81,7 @@ namespace IPMICore.Protocol
             iPointer += body.Length;
             if (authenticated)
             {
-                // 0xFF pad so that auth type through next header is a multiple of 4 bytes; the
-                // integrity data covers those bytes.
-                trailer.padLength = (byte)((4 - (iPointer - Header.size() + 2) % 4) % 4);
+                trailer.padLength = (byte)integrityPadLength(iPointer);
                 trailer.integrityPAD = new byte[trailer.padLength];
                 for (int i = 0; i < trailer.padLength; i++)
                 {
@@ -112,11 +110,13 @@ namespace IPMICore.Protocol
                 return;
             if ((recvBuf[5] & PAYLOAD_AUTHENTICATED) != 0)
             {
-                int codeLength = integrityCode(recvBuf, recvLength).Length;
-                byte[] code = integrityCode(recvBuf, recvLength - codeLength);
-                for (int i = 0; i < codeLength; i++)
+                int end = 16 + length + integrityPadLength(16 + length) + 2;
+                byte[] code = integrityCode(recvBuf, end);
+                if (end + code.Length != recvLength)
+                    return;
+                for (int i = 0; i < code.Length; i++)
                 {
-                    if (code[i] != recvBuf[recvLength - codeLength + i])
+                    if (code[i] != recvBuf[end + i])
                         return;
                 }
             }
@@ -142,6 +142,15 @@ namespace IPMICore.Protocol
             v15[13] = (byte)message.Length;
             Array.Copy(message, 0, v15, 14, message.Length);
             base.ResolvePacket(v15, 0, recvLength);
+        }
+
+        /// <summary>
+        /// The count of 0xFF pad bytes after a payload ending at payloadEnd, so that the auth type
+        /// through the next header byte is a multiple of 4 bytes; the integrity data covers those.
+        /// </summary>
+        private static int integrityPadLength(int payloadEnd)
+        {
+            return (4 - (payloadEnd - 4 + 2) % 4) % 4;
         }
 
         /// <summary>

@@ -36,6 +36,14 @@ namespace IPMICore.Utils
             return Encoding.ASCII.GetBytes(text);
         }
 
+        /// <summary>
+        /// A BCD version byte with the major digit in the low nibble as text: 0x51 gives "1.5".
+        /// </summary>
+        public static string VersionText(byte version)
+        {
+            return (version & 0x0F) + "." + (version >> 4);
+        }
+
         public static string NewString(byte[] data, int offset, int length)
         {
             return Encoding.ASCII.GetString(data, offset, length);
