@@ -94,9 +94,20 @@ namespace IPMICore.Tests
             Assert.Equal(1, session.DeleteUser("admin"));
             Assert.Equal(2, session.DeleteUser("nobody"));
             Assert.True(session.NewUser("newuser", "newpass", 4));
+            Assert.True(session.NewUser("second", "secondpw", 2));
+            List<User> users = session.GetUsers();
+            User first = users.Find(u => u.Username == "newuser");
+            User second = users.Find(u => u.Username == "second");
+            Assert.InRange(first.UserID, 2, 10);
+            Assert.InRange(second.UserID, 2, 10);
+            Assert.NotEqual(first.UserID, second.UserID);
+            Assert.Equal("Administrator", first.Privilege);
+            Assert.Equal("User", second.Privilege);
             IPMISession created = _bmc.Login("newuser", "newpass");
             Assert.NotNull(created);
             created.LogOut();
+            Assert.Equal(0, session.DeleteUser("newuser"));
+            Assert.DoesNotContain(session.GetUsers(), u => u.Username == "newuser");
             session.LogOut();
         }
     }

@@ -78,8 +78,8 @@ namespace IPMICore.Commands
 
         public bool NewUser(string username, string password, byte privilege)
         {
-            // The new ID is the cached user count plus 2, so GetUsers or GetInternalUsers should
-            // run first; with an empty cache this gives ID 2.
+            // The new ID is the first empty slot in the cache, so GetUsers or GetInternalUsers
+            // should run first; with no empty slot it is the cached count plus 2.
             byte emptyUserID = findEmptyUserID();
             bool lResult = newUser(emptyUserID, username);
             if (lResult == false)
@@ -737,9 +737,10 @@ namespace IPMICore.Commands
 
         private byte findEmptyUserID()
         {
-            // This assumes the cached users fill IDs from 2 upward with no gaps, so the next ID is
+            // The first cached slot with an empty name is free; only when none is, the next ID is
             // the count plus 2.
-            byte userID = (byte)(UserList.Count + 2);
+            int index = UserList.IndexOf("<null user>");
+            byte userID = index >= 0 ? UserRight[index][0] : (byte)(UserList.Count + 2);
            
             return userID;
 
