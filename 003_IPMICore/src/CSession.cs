@@ -28,7 +28,7 @@ namespace IPMICore
         public byte[] productID;
         public CipherSuite cipherSuite = new CipherSuite();
         public SessionManager _Manager;
-        public long lastsessiontime = DateTime.Now.Millisecond;
+        public long lastsessiontime = DateTime.Now.Ticks;
 
         #region Public Methods
         public void IncreaseSessionSeq()

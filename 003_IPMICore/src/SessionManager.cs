@@ -52,6 +52,9 @@ namespace IPMICore
             // bytes.
             Session.UserPassword = new byte[20];
             passwordBytes = Utils.ConversionUtils.GetBytes(password);
+            // IPMI 2.0 passwords hold at most 20 bytes; a longer one cannot log in.
+            if (passwordBytes.Length > 20)
+                return false;
             System.Array.Copy(passwordBytes, 0, Session.UserPassword, 0, passwordBytes.Length);
             Session.PasswordLength = passwordBytes.Length;
             Session.userID = username;

@@ -191,6 +191,9 @@ namespace IPMICore.Commands
                     bresult = false;
                     ByteToRead[0] = 0;
                     int readAll = 16;
+                    // Cleared first, so bytes a partial read leaves out are 0 rather than the
+                    // previous record's.
+                    Array.Clear(byteresult, 0, byteresult.Length);
                     // The first read asks for 16 bytes: a controller may refuse 0xFF (the whole
                     // record) with 0xCA, as ipmi_sim does. The loop below fetches the rest.
                     if (GetSDRRecord(Offset, RecordID, NextRecordID, ByteToRead, byteresult, retlength, (byte)readAll))
@@ -240,6 +243,9 @@ namespace IPMICore.Commands
                             sr.RecordID = ConversionUtils.ByteToInt(RecordID, 0, RecordID.Length);
                             sr.SensorNumber = byteresult[7] & 255;
                             sr.SensorType = ConversionUtils.ByteToInt(byteresult, 12, 1);
+                            // Cleared first, so a failed reading gives 0 rather than the previous
+                            // sensor's bytes.
+                            Array.Clear(byteret, 0, byteret.Length);
                             GetSensor(sr.SensorNumber, byteret);
                             int rawReading = ConversionUtils.ByteToInt(byteret, 0, 1);
                             // For these types the value of interest is byte 2 of the reading

@@ -40,16 +40,16 @@ namespace IPMICore.Commands
             for (byte i = 2; i <= end; i++)
             {
 
-                // IDs whose access query fails are skipped and take no row, so row indexes shift
-                // and are not the user ID minus 2.
+                // IDs whose access or name query fails are skipped and take no row, so row indexes
+                // shift and are not the user ID minus 2.
                 if (GetUserAccess(i, retDataTemp))
                 {
                     // Column 0 keeps the real user ID because the rows are not indexed by ID.
                     UserRight[Count][0] = (byte)(i & 0x1f);
                     UserRight[Count][1] = retDataTemp[3];
                      
-                    // GetUserName inserts at Count; if the name query fails nothing is inserted,
-                    // and later names no longer line up with their UserRight rows.
+                    // GetUserName inserts at Count; if the name query fails nothing is inserted and
+                    // the row is reused by the next ID, so names stay in line with their rows.
                     if (GetUserName(i, Count))
                     {
                         if (UserList[Count] != null)
@@ -65,9 +65,9 @@ namespace IPMICore.Commands
 
                         Boolean payloadAccess = getUserPayloadAccess(i);
                         UserRight[Count][3] = (byte)(payloadAccess == true ? 1 : 0);
-                    }
 
-                    Count++;
+                        Count++;
+                    }
 
                 }
 
@@ -211,9 +211,9 @@ namespace IPMICore.Commands
                     { 
                         Boolean payloadAccess = getUserPayloadAccess(i);
                         UserRight[Count][3] = (byte)(payloadAccess == true ? 1 : 0);
-                    }
 
-                    Count++;
+                        Count++;
+                    }
 
                 }
             }

@@ -91,7 +91,7 @@ namespace IPMICore.Models
                 rawPosition++;
 
                 //Product ID
-                deviceVersion.productID = new byte[3];
+                deviceVersion.productID = new byte[2];
                 tmpArray = (byte[])raw[rawPosition];
                 Array.Copy(tmpArray, 0, deviceVersion.productID, 0, 2);
                 rawPosition++;

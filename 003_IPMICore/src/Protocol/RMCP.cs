@@ -200,7 +200,7 @@ namespace IPMICore.Protocol
                         retValue.Add(threeByte1);
                     }
                 }
-                else if (cmd == 56 && compeletecode == 0)
+                else if (cmd == 56 && compeletecode == 0 && InRange(iValue + 2, 8, limit))
                 {
                     byte[] oneByte3 = new byte[1];
                     byte[] oneByte4 = new byte[1];
@@ -243,7 +243,7 @@ namespace IPMICore.Protocol
                         retValue.Add(oneByte9);
 
                         Array.Copy(sIPMIBuff, 1, fourByte5, 0, 4);
-                        retValue.Add(fourByte4);
+                        retValue.Add(fourByte5);
 
                     }
                 }
@@ -678,12 +678,13 @@ namespace IPMICore.Protocol
                 for (int i = 0; i < 16; i++)
                     temp[i] = (byte)((Session.ChallengeStringData[i]) ^ (result[i]));
 
-                md.Clear();
+                md.Initialize();
                 md.ComputeHash(temp);
                 result = md.Hash;
                 Array.Copy(result, 0, Session.ChallengeStringData, 0, 16);
             }
-            catch (System.Exception e) { }
+            // A failed hash ends the request: the raw challenge is never sent as the auth code.
+            catch (System.Exception) { throw; }
         }
 
         /*
@@ -718,12 +719,13 @@ namespace IPMICore.Protocol
             try
             {
                 MD5 md = new MD5CryptoServiceProvider();
-                md.Clear();
+                md.Initialize();
                 md.ComputeHash(temp);
                 byte[] result = md.Hash;
                 Array.Copy(result, 0, Session.ChallengeStringData, 0, 16);
             }
-            catch (System.Exception e) { }
+            // A failed hash ends the request: the raw challenge is never sent as the auth code.
+            catch (System.Exception) { throw; }
         }
 
 
