@@ -53,8 +53,8 @@ namespace EventLogger
         }
 
         /// <summary>
-        /// An exception for one device ends this round for all devices after it. It is swallowed so
-        /// the timer keeps running, and the next tick tries every device again.
+        /// An exception for one device is reported to the trace listeners and the round goes on with
+        /// the next device; nothing escapes, so the timer keeps running.
         /// </summary>
         void timer_Tick(object sender, EventArgs e)
         {
@@ -66,7 +66,14 @@ namespace EventLogger
                 {
                     foreach (Device dev in allDevices)
                     {
-                        ProcessEventLogs(dev);
+                        try
+                        {
+                            ProcessEventLogs(dev);
+                        }
+                        catch (Exception ex)
+                        {
+                            System.Diagnostics.Trace.TraceError("EventLogger: device {0}: {1}", dev.IPAddress, ex.Message);
+                        }
                     }
                 }
             }
@@ -80,7 +87,7 @@ namespace EventLogger
             IIPMISession iSession = new IPMISession();
             iSession.Initilize(dev.IPAddress);
 
-            if (iSession.Login("admin", "admin"))
+            if (iSession.Login(dev.UserName, dev.Password))
             {
                 int selInfoFreeSpace = 0, selInfoTotalRecords = 0;
                 // DateTime.Now is only a placeholder. A device with no stored summary keeps these
@@ -96,15 +103,21 @@ namespace EventLogger
                 {
                     currentFreeSpace = Convert.ToInt32(eventLogInfo.FreeSpace);
                     currentTotalRecords = Convert.ToInt32(eventLogInfo.TotalEntries);
-                    // If the device returns no log info, the current values stay at 0 and Now.
                     currentREA = Convert.ToDateTime(eventLogInfo.REA);
+                }
+                else
+                {
+                    // No log info this tick: the stored summary stays as it is, and the device is
+                    // read again on the next tick.
+                    return;
                 }
 
                 SELInfo selInfoDetails = DBFunctions.GetSELInfo(dev.IPAddress);
 
-                // The stored summary is overwritten with the current values before any entries are
-                // read. If reading fails afterwards, the next tick sees no change and does not
-                // retry them.
+                // The new summary is written only after the new entries are stored, and counts only
+                // the records stored, so entries that could not be read or stored are retried on
+                // the next tick.
+                SELInfo updateSelEventLog = null, insertNewSelEventLog = null;
                 if (selInfoDetails != null)
                 {
                     // A changed REA while the stored free space was 0 resets the baseline count to
@@ -123,24 +136,20 @@ namespace EventLogger
                         selInfoREA = selInfoDetails.REA;
                     }
 
-                    SELInfo updateSelEventLog = new SELInfo();
+                    updateSelEventLog = new SELInfo();
                     updateSelEventLog.IPAddress = dev.IPAddress;
                     updateSelEventLog.ID = selInfoDetails.ID;
                     updateSelEventLog.TotalRecords = currentTotalRecords;
                     updateSelEventLog.REA = currentREA;
                     updateSelEventLog.FreeSpace = currentFreeSpace;
-
-                    DBFunctions.UpdateSELInfo(updateSelEventLog);
                 }
                 else
                 {
-                    SELInfo insertNewSelEventLog = new SELInfo();
+                    insertNewSelEventLog = new SELInfo();
                     insertNewSelEventLog.IPAddress = dev.IPAddress;
                     insertNewSelEventLog.TotalRecords = currentTotalRecords;
                     insertNewSelEventLog.REA = currentREA;
                     insertNewSelEventLog.FreeSpace = currentFreeSpace;
-
-                    DBFunctions.InsertSELInfo(insertNewSelEventLog);
                 }
 
                 // Entries are fetched only when free space, record count or REA differs from the
@@ -158,6 +167,7 @@ namespace EventLogger
                         startRecord = 0;
 
                     List<EventLog> eventLogList = iSession.GetEvents(startRecord, currentTotalRecords, currentTotalRecords);
+                    int storedRecords = startRecord;
 
                     if (eventLogList != null)
                     {
@@ -172,13 +182,21 @@ namespace EventLogger
                             eventLog.TimeStamp = Convert.ToDateTime(log.TimeStamp);
                             eventLog.Description = log.EventType;
 
-                            // A failed insert returns false and is ignored, so that entry is not
-                            // stored.
-                            DBFunctions.InsertEventLogs(eventLog);
+                            // A failed insert returns false and ends the round here, so that entry
+                            // and the ones after it are read again on the next tick.
+                            if (!DBFunctions.InsertEventLogs(eventLog))
+                                break;
+                            storedRecords++;
                         }
                     }
 
+                    (updateSelEventLog ?? insertNewSelEventLog).TotalRecords = storedRecords;
                 }
+
+                if (updateSelEventLog != null)
+                    DBFunctions.UpdateSELInfo(updateSelEventLog);
+                else
+                    DBFunctions.InsertSELInfo(insertNewSelEventLog);
             }
         }
 

@@ -24,7 +24,7 @@ namespace EventLogger.Tests
             File.Delete(DBConfig.EventLogsFile);
         }
 
-        private static string CreateDatabase(string schemaFile)
+        internal static string CreateDatabase(string schemaFile)
         {
             string file = Path.GetTempFileName();
             string sql = File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "schema", schemaFile));
@@ -32,7 +32,7 @@ namespace EventLogger.Tests
             return file;
         }
 
-        private static void Execute(string dataSource, string sql)
+        internal static void Execute(string dataSource, string sql)
         {
             using (SQLiteConnection con = new SQLiteConnection(dataSource))
             using (SQLiteCommand cmd = new SQLiteCommand(sql, con))
