@@ -191,7 +191,7 @@ namespace IPMICore.Protocol
             return null;
         }
 
-        private static byte[] concat(params byte[][] parts)
+        internal static byte[] concat(params byte[][] parts)
         {
             int length = 0;
             foreach (byte[] part in parts)
