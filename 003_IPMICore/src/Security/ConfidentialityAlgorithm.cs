@@ -5,8 +5,8 @@ namespace IPMICore.Security
     /// </summary>
     abstract class ConfidentialityAlgorithm
     {
-        public abstract byte[] encrypt(byte[] paramArrayOfByte1, byte[] paramArrayOfByte2, byte[] paramArrayOfByte3);
-        public abstract byte[] decrypt(byte[] paramArrayOfByte1, byte[] paramArrayOfByte2, byte[] paramArrayOfByte3);
+        public abstract byte[] encrypt(byte[] iv, byte[] key, byte[] plainText);
+        public abstract byte[] decrypt(byte[] iv, byte[] key, byte[] encryptText);
         protected ConfidentialityAlgorithm()
         {
         }

@@ -15,7 +15,7 @@ namespace IPMICore.Security
             byte[] dRet = null;
             try
             {
-                System.Security.Cryptography.HMACMD5 hMac = new System.Security.Cryptography.HMACMD5(key);
+                HMACMD5 hMac = new HMACMD5(key);
                 dRet = hMac.ComputeHash(plainText);
             }
             catch (Exception)

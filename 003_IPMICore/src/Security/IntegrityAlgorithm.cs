@@ -7,7 +7,7 @@ namespace IPMICore.Security
     /// </summary>
     abstract class IntegrityAlgorithm
     {
-        public abstract byte[] code(byte[] paramArrayOfByte1, byte[] paramArrayOfByte2);
+        public abstract byte[] code(byte[] key, byte[] plainText);
         protected IntegrityAlgorithm()
         {
         }
