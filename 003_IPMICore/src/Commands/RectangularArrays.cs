@@ -5,7 +5,7 @@ namespace IPMICore.Commands
         /// <summary>
         /// A negative first size gives null; a negative second size leaves the rows null.
         /// </summary>
-        internal static byte[][] ReturnRectangularSbyteArray(int Size1, int Size2)
+        internal static byte[][] ReturnRectangularByteArray(int Size1, int Size2)
         {
 
             byte[][] matrix;

@@ -33,7 +33,7 @@ namespace IPMICore.Commands
             byte[] retDataTemp = new byte[4];
             List<global::Models.User> userList = new List<global::Models.User>();
             // Nine rows match the user IDs 2 to 10 that the loop scans; Count never goes past 8.
-            UserRight = RectangularArrays.ReturnRectangularSbyteArray(9, 4);
+            UserRight = RectangularArrays.ReturnRectangularByteArray(9, 4);
             UserList.Clear();
 
             int end = 10;
@@ -195,7 +195,7 @@ namespace IPMICore.Commands
         {
             int Count = 0;
             byte[] retDataTemp = new byte[4];
-            UserRight = RectangularArrays.ReturnRectangularSbyteArray(9, 4);
+            UserRight = RectangularArrays.ReturnRectangularByteArray(9, 4);
             UserList.Clear();
 
             int end = 10;
