@@ -27,7 +27,7 @@ namespace IPMICore
             sessionManager._protocolManager.InitFrame();
             // Current channel, with the IPMI 2.0 extended data; administrator level.
             sessionManager._protocolManager.AddParameter(new byte[] { 0x8E, GlobalDefine.PRIVILEGE_ADMINISTRATOR });
-            if (!sessionManager._protocolManager.Execute(7, GlobalDefine.APP_REQUEST,
+            if (!sessionManager._protocolManager.Execute(GlobalDefine.IPMIMessage, GlobalDefine.APP_REQUEST,
                 GlobalDefine.GET_CHANNEL_AUTH_CAP, GlobalDefine.RQSA))
                 return false;
 

@@ -25,7 +25,7 @@ namespace IPMICore.Commands
 
             // Resets the frame before Execute so the request is built fresh.
             _sessionManager._protocolManager.InitFrame();
-		    if(_sessionManager._protocolManager.Execute(0x07, 0x18, 1, 0x41)){
+		    if(_sessionManager._protocolManager.Execute(GlobalDefine.IPMIMessage, GlobalDefine.APP_REQUEST, GlobalDefine.GET_DEVICE_ID, GlobalDefine.RQSA)){
 			    devInfo = DeviceVersionInfo.fromRaw(_sessionManager._protocolManager.rmcpPlusPacket.retValue);
 		    }
             return devInfo;

@@ -25,7 +25,7 @@ namespace IPMICore.Commands
         {
             EventLogInfo info = null;
             _sessionManager._protocolManager.InitFrame();
-            if (_sessionManager._protocolManager.Execute(7, 0x28, 0x40, 0x41))
+            if (_sessionManager._protocolManager.Execute(GlobalDefine.IPMIMessage, GlobalDefine.STORAGE_REQUEST, GlobalDefine.GET_SEL_INFO, GlobalDefine.RQSA))
             {
                 ArrayList ret = _sessionManager._protocolManager.rmcpPlusPacket.retValue;
                 byte version = ((byte[])ret[0])[0];
@@ -50,7 +50,7 @@ namespace IPMICore.Commands
             {
                 _sessionManager._protocolManager.InitFrame();
                 _sessionManager._protocolManager.AddParameter(request);
-                if (!_sessionManager._protocolManager.Execute(7, 0x28, 0x43, 0x41))
+                if (!_sessionManager._protocolManager.Execute(GlobalDefine.IPMIMessage, GlobalDefine.STORAGE_REQUEST, GlobalDefine.GET_SEL, GlobalDefine.RQSA))
                     break;
                 ArrayList ret = _sessionManager._protocolManager.rmcpPlusPacket.retValue;
                 byte[] next = (byte[])ret[0];
@@ -79,14 +79,14 @@ namespace IPMICore.Commands
         public bool ClearAllEventLogs()
         {
             _sessionManager._protocolManager.InitFrame();
-            if (!_sessionManager._protocolManager.Execute(7, 0x28, 0x42, 0x41))
+            if (!_sessionManager._protocolManager.Execute(GlobalDefine.IPMIMessage, GlobalDefine.STORAGE_REQUEST, GlobalDefine.RESERVE_SEL_REPOSITORY, GlobalDefine.RQSA))
                 return false;
             byte[] reservation = (byte[])_sessionManager._protocolManager.rmcpPlusPacket.retValue[0];
 
             _sessionManager._protocolManager.InitFrame();
             _sessionManager._protocolManager.AddParameter(reservation);
             _sessionManager._protocolManager.AddParameter(new byte[] { (byte)'C', (byte)'L', (byte)'R', 0xAA });  // 0xAA: initiate erase
-            if (!_sessionManager._protocolManager.Execute(7, 0x28, 0x47, 0x41))
+            if (!_sessionManager._protocolManager.Execute(GlobalDefine.IPMIMessage, GlobalDefine.STORAGE_REQUEST, GlobalDefine.CLEAR_SEL, GlobalDefine.RQSA))
                 return false;
             // Bits 0-3 of the reply are the erasure progress: 1 is completed, 0 in progress.
             return (((byte[])_sessionManager._protocolManager.rmcpPlusPacket.retValue[0])[0] & 0x0F) == 1;

@@ -24,7 +24,7 @@ namespace IPMICore.Commands
             // Get FRU Inventory Area Info: the area size in bytes, LS byte first.
             _sessionManager._protocolManager.InitFrame();
             _sessionManager._protocolManager.AddParameter(new byte[] { 0 });
-            if (!_sessionManager._protocolManager.Execute(7, 0x28, 0x10, 0x41))
+            if (!_sessionManager._protocolManager.Execute(GlobalDefine.IPMIMessage, GlobalDefine.STORAGE_REQUEST, GlobalDefine.GET_FRU_INVENTORY_AREA_INFO, GlobalDefine.RQSA))
                 return null;
             ArrayList ret = _sessionManager._protocolManager.rmcpPlusPacket.retValue;
             int size = ConversionUtils.ByteToInt((byte[])ret[0], 0, 1) + (ConversionUtils.ByteToInt((byte[])ret[1], 0, 1) << 8);
@@ -35,7 +35,7 @@ namespace IPMICore.Commands
             {
                 _sessionManager._protocolManager.InitFrame();
                 _sessionManager._protocolManager.AddParameter(new byte[] { 0, (byte)offset, (byte)(offset >> 8), (byte)Math.Min(16, size - offset) });
-                if (!_sessionManager._protocolManager.Execute(7, 0x28, 0x11, 0x41))
+                if (!_sessionManager._protocolManager.Execute(GlobalDefine.IPMIMessage, GlobalDefine.STORAGE_REQUEST, GlobalDefine.READ_FRU_INVENTORY_DATA, GlobalDefine.RQSA))
                     return null;
                 byte[] piece = (byte[])_sessionManager._protocolManager.rmcpPlusPacket.retValue[1];
                 Array.Copy(piece, 0, data, offset, Math.Min(piece.Length, size - offset));

@@ -142,7 +142,7 @@ namespace IPMICore.Commands
         {
             _sessionManager._protocolManager.InitFrame();
             _sessionManager._protocolManager.AddParameter(new byte[] { 0x01, parameter, setSelector, 0x00 });
-            if (!_sessionManager._protocolManager.Execute(7, 0x30, 0x02, 0x41))
+            if (!_sessionManager._protocolManager.Execute(GlobalDefine.IPMIMessage, GlobalDefine.TRANSPORT_REQUEST, GlobalDefine.GET_LAN_CONFIGURATION, GlobalDefine.RQSA))
                 return null;
             return (byte[])_sessionManager._protocolManager.rmcpPlusPacket.retValue[1];
         }
@@ -152,7 +152,7 @@ namespace IPMICore.Commands
             _sessionManager._protocolManager.InitFrame();
             _sessionManager._protocolManager.AddParameter(new byte[] { channel, parameter });
             _sessionManager._protocolManager.AddParameter(data);
-            return _sessionManager._protocolManager.Execute(7, 0x30, 0x01, 0x41);
+            return _sessionManager._protocolManager.Execute(GlobalDefine.IPMIMessage, GlobalDefine.TRANSPORT_REQUEST, GlobalDefine.SET_LAN_CONFIGURATION, GlobalDefine.RQSA);
         }
     }
 }

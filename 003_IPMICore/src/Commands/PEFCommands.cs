@@ -22,7 +22,7 @@ namespace IPMICore.Commands
         public PEFInfo GetPEFInfo()
         {
             _sessionManager._protocolManager.InitFrame();
-            if (!_sessionManager._protocolManager.Execute(7, 0x10, 0x10, 0x41))
+            if (!_sessionManager._protocolManager.Execute(GlobalDefine.IPMIMessage, GlobalDefine.SENSOR_EVENT_REQUEST, GlobalDefine.GET_PEF_CAPABILITIES, GlobalDefine.RQSA))
                 return null;
             byte[] d = (byte[])_sessionManager._protocolManager.rmcpPlusPacket.retValue[0];
             PEFInfo info = new PEFInfo();
@@ -124,7 +124,7 @@ namespace IPMICore.Commands
         {
             _sessionManager._protocolManager.InitFrame();
             _sessionManager._protocolManager.AddParameter(new byte[] { parameter, setSelector, 0x00 });
-            if (!_sessionManager._protocolManager.Execute(7, 0x10, 0x13, 0x41))
+            if (!_sessionManager._protocolManager.Execute(GlobalDefine.IPMIMessage, GlobalDefine.SENSOR_EVENT_REQUEST, GlobalDefine.GET_PEF_CONFIGURATION_PARAMETERS, GlobalDefine.RQSA))
                 return null;
             return (byte[])_sessionManager._protocolManager.rmcpPlusPacket.retValue[0];
         }
@@ -134,7 +134,7 @@ namespace IPMICore.Commands
             _sessionManager._protocolManager.InitFrame();
             _sessionManager._protocolManager.AddParameter(new byte[] { parameter });
             _sessionManager._protocolManager.AddParameter(data);
-            return _sessionManager._protocolManager.Execute(7, 0x10, 0x12, 0x41);
+            return _sessionManager._protocolManager.Execute(GlobalDefine.IPMIMessage, GlobalDefine.SENSOR_EVENT_REQUEST, GlobalDefine.SET_PEF_CONFIGURATION_PARAMETERS, GlobalDefine.RQSA);
         }
     }
 }

@@ -17,8 +17,8 @@ namespace IPMICore.Commands
 
             this._sessionManager._protocolManager.InitFrame();
 
-            if (this._sessionManager._protocolManager.Execute(7, 0x18, 
-                7, 0x41))
+            if (this._sessionManager._protocolManager.Execute(GlobalDefine.IPMIMessage, GlobalDefine.APP_REQUEST, 
+                GlobalDefine.GET_ACPI_POWER_STATE, GlobalDefine.RQSA))
             {
                 acpi = IPMICore.Models.ACPIInfo.fromRaw(this._sessionManager._protocolManager.rmcpPlusPacket.retValue);
             }
@@ -54,8 +54,8 @@ namespace IPMICore.Commands
             bool retValue = false;
             this._sessionManager._protocolManager.InitFrame();
            
-            if (this._sessionManager._protocolManager.Execute(7, 0x00, 
-               0x01, 0x41))
+            if (this._sessionManager._protocolManager.Execute(GlobalDefine.IPMIMessage, GlobalDefine.CHASSIS_REQUEST, 
+               GlobalDefine.GET_CHASSIS_STATUS, GlobalDefine.RQSA))
             {
                 byte[] ret = (byte[])this._sessionManager._protocolManager.rmcpPlusPacket.retValue[0];
                 // The caller's buffer must hold at least as many bytes as the reply.
@@ -72,7 +72,7 @@ namespace IPMICore.Commands
         public bool sendPowerDown()
         {
             byte[] data = new byte[] { 0x00 };
-            return this.sendCommand(0x00, 0x02, data);
+            return this.sendCommand(GlobalDefine.CHASSIS_REQUEST, GlobalDefine.CHASSIS_CONTROL, data);
         }
 
         /// <summary>
@@ -81,7 +81,7 @@ namespace IPMICore.Commands
         public bool sendPowerUp()
         {
             byte[] data = new byte[] { 0x01 };
-            return this.sendCommand(0x00, 0x02, data);
+            return this.sendCommand(GlobalDefine.CHASSIS_REQUEST, GlobalDefine.CHASSIS_CONTROL, data);
         }
 
         /// <summary>
@@ -90,7 +90,7 @@ namespace IPMICore.Commands
         public bool sendPowerCycle()
         {
             byte[] data = new byte[] { 0x02 };
-            return this.sendCommand(0x00, 0x02, data);
+            return this.sendCommand(GlobalDefine.CHASSIS_REQUEST, GlobalDefine.CHASSIS_CONTROL, data);
         }
 
         /// <summary>
@@ -102,7 +102,7 @@ namespace IPMICore.Commands
 
             // Resets use network function 0x18 with no data; host power actions use 0x00 with
             // command 0x02 and one control byte.
-            return this.sendCommand(0x18, 0x02, null);
+            return this.sendCommand(GlobalDefine.APP_REQUEST, GlobalDefine.COLD_RESET, null);
         }
 
         /// <summary>
@@ -111,7 +111,7 @@ namespace IPMICore.Commands
         public bool WarmReset()
         {
 
-            return this.sendCommand(0x18, 0x03, null);
+            return this.sendCommand(GlobalDefine.APP_REQUEST, GlobalDefine.WARM_RESET, null);
         }
 
 
@@ -123,7 +123,7 @@ namespace IPMICore.Commands
         {
             
             byte[] data = new byte[] { 0x05 };
-            return this.sendCommand(0x00, 0x02, data);
+            return this.sendCommand(GlobalDefine.CHASSIS_REQUEST, GlobalDefine.CHASSIS_CONTROL, data);
         }
 
 
@@ -140,7 +140,7 @@ namespace IPMICore.Commands
         public bool sendHardReset()
         {
             byte[] data = new byte[] { 0x03 };
-            return this.sendCommand(0x00, 0x02, data);
+            return this.sendCommand(GlobalDefine.CHASSIS_REQUEST, GlobalDefine.CHASSIS_CONTROL, data);
         }
 
         /// <summary>
@@ -160,8 +160,8 @@ namespace IPMICore.Commands
                 this._sessionManager._protocolManager.AddParameter(param);
             }
 
-            if (this._sessionManager._protocolManager.Execute(7, netFn ,
-                    appCommand, 0x41))
+            if (this._sessionManager._protocolManager.Execute(GlobalDefine.IPMIMessage, netFn ,
+                    appCommand, GlobalDefine.RQSA))
             {
 
                 bRetVal = true;

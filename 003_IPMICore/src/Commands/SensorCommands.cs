@@ -466,7 +466,7 @@ namespace IPMICore.Commands
             byte[] ret;
             _sessionManager._protocolManager.InitFrame();
             _sessionManager._protocolManager.AddParameter(dataToSend);
-            if (_sessionManager._protocolManager.Execute(7, 16, 45, 65))
+            if (_sessionManager._protocolManager.Execute(GlobalDefine.IPMIMessage, GlobalDefine.SENSOR_EVENT_REQUEST, GlobalDefine.GET_SENSOR_READING, GlobalDefine.RQSA))
             {
                 // retValue[0] holds the response data. The copy is cut to the caller's buffer
                 // length.
@@ -483,7 +483,7 @@ namespace IPMICore.Commands
             byte[] ret;
 
             _sessionManager._protocolManager.InitFrame();
-            if (_sessionManager._protocolManager.Execute(7, 40, 32, 65))
+            if (_sessionManager._protocolManager.Execute(GlobalDefine.IPMIMessage, GlobalDefine.STORAGE_REQUEST, GlobalDefine.GET_SDR_REPOSITORY_INFO, GlobalDefine.RQSA))
             {
                 ret = (byte[])_sessionManager._protocolManager.rmcpPlusPacket.retValue[1];
                 // The first two bytes of retValue[1] give the number of repository records.
@@ -508,7 +508,7 @@ namespace IPMICore.Commands
             _sessionManager._protocolManager.AddParameter(RecordID);
             _sessionManager._protocolManager.AddParameter(Offset);
             _sessionManager._protocolManager.AddParameter(dataToSend);
-            if (_sessionManager._protocolManager.Execute(7, 40, 35, 65))
+            if (_sessionManager._protocolManager.Execute(GlobalDefine.IPMIMessage, GlobalDefine.STORAGE_REQUEST, GlobalDefine.GET_SDR, GlobalDefine.RQSA))
             {
                 ret = (byte[])_sessionManager._protocolManager.rmcpPlusPacket.retValue[0];
                 // The first two bytes of retValue[0] are the next record ID. retValue[1] holds the
@@ -530,7 +530,7 @@ namespace IPMICore.Commands
             bool result = false;
             byte[] ret;
             _sessionManager._protocolManager.InitFrame();
-            if (_sessionManager._protocolManager.Execute(7, 40, 34, 65))
+            if (_sessionManager._protocolManager.Execute(GlobalDefine.IPMIMessage, GlobalDefine.STORAGE_REQUEST, GlobalDefine.RESERVE_SDR_REPOSITORY, GlobalDefine.RQSA))
             {
                 ret = (byte[])_sessionManager._protocolManager.rmcpPlusPacket.retValue[0];
                 Array.Copy(ret, 0, ReserveID, 0, Math.Min(ret.Length, 2));
@@ -547,7 +547,7 @@ namespace IPMICore.Commands
             byte[] ret;
             _sessionManager._protocolManager.InitFrame();
             _sessionManager._protocolManager.AddParameter(dataToSend);
-            if (_sessionManager._protocolManager.Execute(7, 16, 39, 65))
+            if (_sessionManager._protocolManager.Execute(GlobalDefine.IPMIMessage, GlobalDefine.SENSOR_EVENT_REQUEST, GlobalDefine.GET_SENSOR_THRESHOLD, GlobalDefine.RQSA))
             {
                 ret = (byte[])_sessionManager._protocolManager.rmcpPlusPacket.retValue[0];
                 // The response's first byte is skipped, and at most the 6 threshold bytes are

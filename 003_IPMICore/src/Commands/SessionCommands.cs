@@ -33,11 +33,10 @@ namespace IPMICore.Commands
             this._sessionManager._protocolManager.InitFrame();
             this._sessionManager._protocolManager.AddParameter(currentLevel);
 
-            var cmd = 0xc2;
             // This variant runs with flag 0xc2 and reads the RMCP+ reply; SetSessionPrivilege uses
             // 0x41 and reads the plain RMCP reply.
-            if (this._sessionManager._protocolManager.Execute(7, 0x18
-                , 0x3b, (byte)cmd))
+            if (this._sessionManager._protocolManager.Execute(GlobalDefine.IPMIMessage, GlobalDefine.APP_REQUEST
+                , GlobalDefine.SET_SESSION_PRIVILEGE, 0xc2))
             {
                 byte[] retValue = (byte[])this._sessionManager._protocolManager.rmcpPlusPacket.retValue[0];
 
@@ -66,8 +65,8 @@ namespace IPMICore.Commands
             currentLevel = this._sessionManager.Session.MaxLevel;
             this._sessionManager._protocolManager.InitFrame();
             this._sessionManager._protocolManager.AddParameter(currentLevel);
-            if (this._sessionManager._protocolManager.Execute(7, 0x18,
-                0x3b, 0x41))
+            if (this._sessionManager._protocolManager.Execute(GlobalDefine.IPMIMessage, GlobalDefine.APP_REQUEST,
+                GlobalDefine.SET_SESSION_PRIVILEGE, GlobalDefine.RQSA))
             {
                 byte[] retValue = (byte[])this._sessionManager._protocolManager.rmcpPacket.retValue[0];
                 if (retValue != null && retValue.Length != 0)
@@ -88,8 +87,8 @@ namespace IPMICore.Commands
         {
             this._sessionManager._protocolManager.InitFrame();
             this._sessionManager._protocolManager.AddParameter(this._sessionManager.Session.SessionID);
-            this._sessionManager._protocolManager.Execute(7, 0x18,
-                0x3c, 0x41);
+            this._sessionManager._protocolManager.Execute(GlobalDefine.IPMIMessage, GlobalDefine.APP_REQUEST,
+                GlobalDefine.CLOSE_SESSION, GlobalDefine.RQSA);
         }
 
         /// <summary>
@@ -98,11 +97,10 @@ namespace IPMICore.Commands
         /// <returns></returns>
         public byte[] GetSessionInfo()
         {
-            // Handle 0xff means the session is chosen by the 4-byte session ID that follows.
-            var sessionHandle = 0xff;
             var data = new byte[]
                 {
-                    (byte) sessionHandle,
+                    // Handle 0xff means the session is chosen by the 4-byte session ID that follows.
+                    0xff,
                     this._sessionManager.Session.SessionID[0],
                     this._sessionManager.Session.SessionID[1],
                     this._sessionManager.Session.SessionID[2],
@@ -113,8 +111,8 @@ namespace IPMICore.Commands
             var sessionData = new byte[6];
             this._sessionManager._protocolManager.InitFrame();
             this._sessionManager._protocolManager.AddParameter(data);
-            if (this._sessionManager._protocolManager.Execute(7, 0x18,
-                0x3d, 0x41))
+            if (this._sessionManager._protocolManager.Execute(GlobalDefine.IPMIMessage, GlobalDefine.APP_REQUEST,
+                GlobalDefine.GET_SESSION_INFO, GlobalDefine.RQSA))
             {
                 byte[] retValue = (byte[])this._sessionManager._protocolManager.rmcpPlusPacket.retValue[0];
                 System.Array.Copy(retValue, 0, sessionData, 0, retValue.Length);

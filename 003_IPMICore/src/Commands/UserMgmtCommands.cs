@@ -230,7 +230,7 @@ namespace IPMICore.Commands
 
             _sessionManager._protocolManager.AddParameter(data);
 
-            if (_sessionManager._protocolManager.Execute(7, 0x18, 0x44, 0x41))
+            if (_sessionManager._protocolManager.Execute(GlobalDefine.IPMIMessage, GlobalDefine.APP_REQUEST, GlobalDefine.GET_USER_ACCESS, GlobalDefine.RQSA))
             {
 
 
@@ -253,13 +253,13 @@ namespace IPMICore.Commands
             ArrayList retValue = new ArrayList(1);
             // Bit 7 is set in the first byte, and only bits 4 and 5 of UserPaging are kept; the
             // user ID has 6 bits and the access level 4 bits.
-            byte[] data = { (byte)((byte)(UserPaging & 0x30) | 0x80), (byte)(UserID & 0x3f), (byte)(UserAccess & 0x0f) };
+            byte[] data = { (byte)((UserPaging & 0x30) | 0x80), (byte)(UserID & 0x3f), (byte)(UserAccess & 0x0f) };
 
             _sessionManager._protocolManager.InitFrame();
 
             _sessionManager._protocolManager.AddParameter(data);
 
-            if (_sessionManager._protocolManager.Execute(7, 0x18, 0x43, 0x41))
+            if (_sessionManager._protocolManager.Execute(GlobalDefine.IPMIMessage, GlobalDefine.APP_REQUEST, GlobalDefine.SET_USER_ACCESS, GlobalDefine.RQSA))
             {
 
                 bResult = true;
@@ -361,7 +361,7 @@ namespace IPMICore.Commands
 
             _sessionManager._protocolManager.AddParameter(data);
 
-            if (_sessionManager._protocolManager.Execute(7, 0x20, 0x30, 0x41))
+            if (_sessionManager._protocolManager.Execute(GlobalDefine.IPMIMessage, GlobalDefine.FW_REQUEST, 0x30, GlobalDefine.RQSA))
             {
 
                 bResult = true;
@@ -386,7 +386,7 @@ namespace IPMICore.Commands
             {
                 _sessionManager._protocolManager.InitFrame();
                 _sessionManager._protocolManager.AddParameter(data);
-                if (_sessionManager._protocolManager.Execute(7, 0x20, 0x30, 0x41))
+                if (_sessionManager._protocolManager.Execute(GlobalDefine.IPMIMessage, GlobalDefine.FW_REQUEST, 0x30, GlobalDefine.RQSA))
                 {
                     bResult = true;
 
@@ -427,7 +427,7 @@ namespace IPMICore.Commands
 
             _sessionManager._protocolManager.AddParameter(data);
 
-            if (_sessionManager._protocolManager.Execute(7, 0x18, 0x46, 0x41))
+            if (_sessionManager._protocolManager.Execute(GlobalDefine.IPMIMessage, GlobalDefine.APP_REQUEST, GlobalDefine.GET_USER_NAME, GlobalDefine.RQSA))
             {
         
 
@@ -464,7 +464,7 @@ namespace IPMICore.Commands
             _sessionManager._protocolManager.AddParameter(data);
 
             // Returns only whether the command succeeded; the reply data is not read.
-            if (_sessionManager._protocolManager.Execute(7, 0x18, 0x4d, 0x41))
+            if (_sessionManager._protocolManager.Execute(GlobalDefine.IPMIMessage, GlobalDefine.APP_REQUEST, GlobalDefine.GET_USER_PAYLOAD_ACCESS, GlobalDefine.RQSA))
             {
 
                 bResult = true;
@@ -497,7 +497,7 @@ namespace IPMICore.Commands
 
             _sessionManager._protocolManager.InitFrame();
             _sessionManager._protocolManager.AddParameter(data);
-            if (_sessionManager._protocolManager.Execute(7, 0x18, 0x45, 0x41))
+            if (_sessionManager._protocolManager.Execute(GlobalDefine.IPMIMessage, GlobalDefine.APP_REQUEST, GlobalDefine.SET_USER_NAME, GlobalDefine.RQSA))
             {
                 bResult = true;
             }
@@ -524,7 +524,7 @@ namespace IPMICore.Commands
 
             _sessionManager._protocolManager.InitFrame();
             _sessionManager._protocolManager.AddParameter(data);
-            if (_sessionManager._protocolManager.Execute(7, 0x18, 0x45, 0x41))
+            if (_sessionManager._protocolManager.Execute(GlobalDefine.IPMIMessage, GlobalDefine.APP_REQUEST, GlobalDefine.SET_USER_NAME, GlobalDefine.RQSA))
             {
                 bResult = true;
             }
@@ -573,7 +573,7 @@ namespace IPMICore.Commands
 
             _sessionManager._protocolManager.InitFrame();
             _sessionManager._protocolManager.AddParameter(data);
-            if (_sessionManager._protocolManager.Execute(7, 0x18, 0x47, 0x41))
+            if (_sessionManager._protocolManager.Execute(GlobalDefine.IPMIMessage, GlobalDefine.APP_REQUEST, GlobalDefine.SET_USER_PASSWORD, GlobalDefine.RQSA))
             {
                 bResult = true;
             }
@@ -599,7 +599,7 @@ namespace IPMICore.Commands
 
             _sessionManager._protocolManager.InitFrame();
             _sessionManager._protocolManager.AddParameter(data);
-            if (_sessionManager._protocolManager.Execute(7, 0x18, 0x47, 0x41))
+            if (_sessionManager._protocolManager.Execute(GlobalDefine.IPMIMessage, GlobalDefine.APP_REQUEST, GlobalDefine.SET_USER_PASSWORD, GlobalDefine.RQSA))
             {
                 bResult = true;
             }
@@ -635,7 +635,7 @@ namespace IPMICore.Commands
 
             _sessionManager._protocolManager.InitFrame();
             _sessionManager._protocolManager.AddParameter(data);
-            if (_sessionManager._protocolManager.Execute(7, 0x18, 0x47, 0x41))
+            if (_sessionManager._protocolManager.Execute(GlobalDefine.IPMIMessage, GlobalDefine.APP_REQUEST, GlobalDefine.SET_USER_PASSWORD, GlobalDefine.RQSA))
             {
                 bResult = true;
             }
@@ -648,18 +648,17 @@ namespace IPMICore.Commands
         {
             Boolean bResult = false;
 
-            var chanelCmd = 0xf1;
             byte[] data = new byte[4];
 
             // 0xf1 sets the request flags in the high nibble and channel 1 in the low nibble.
-            data[0] = (byte)chanelCmd;
+            data[0] = 0xf1;
 
             data[1] = (byte)(userID & 0x3f);
             data[2] = privilege;
 
             _sessionManager._protocolManager.InitFrame();
             _sessionManager._protocolManager.AddParameter(data);
-            if (_sessionManager._protocolManager.Execute(7, 0x18, 0x43, 0x41))
+            if (_sessionManager._protocolManager.Execute(GlobalDefine.IPMIMessage, GlobalDefine.APP_REQUEST, GlobalDefine.SET_USER_ACCESS, GlobalDefine.RQSA))
             {
                 bResult = true;
             }
@@ -676,14 +675,13 @@ namespace IPMICore.Commands
 
             // 0xB1 uses the same channel as setPrivilege with a different flag set, and the user
             // ID is not masked here.
-            var cmd = 0xB1;
-            data[0] = (byte)cmd;
+            data[0] = 0xB1;
             data[1] = userID;
             data[2] = privilege;
             data[3] = 0x00;
             _sessionManager._protocolManager.InitFrame();
             _sessionManager._protocolManager.AddParameter(data);
-            if (_sessionManager._protocolManager.Execute(7, 0x18, 0x43, 0x41))
+            if (_sessionManager._protocolManager.Execute(GlobalDefine.IPMIMessage, GlobalDefine.APP_REQUEST, GlobalDefine.SET_USER_ACCESS, GlobalDefine.RQSA))
             {
                 bResult = true;
             }
@@ -702,7 +700,7 @@ namespace IPMICore.Commands
 
             _sessionManager._protocolManager.AddParameter(data);
 
-            if (_sessionManager._protocolManager.Execute(7, 0x18, 0x46, 0x41))
+            if (_sessionManager._protocolManager.Execute(GlobalDefine.IPMIMessage, GlobalDefine.APP_REQUEST, GlobalDefine.GET_USER_NAME, GlobalDefine.RQSA))
             {
 
   
