@@ -22,7 +22,7 @@ namespace IPMICore.Protocol
             retValue.Clear();
             Header.init(ClassMsg);
             Session = iSession;
-            if (ClassMsg == 7)     	//IPMI的初始化
+            if (ClassMsg == GlobalDefine.IPMIMessage)     	//IPMI的初始化
             {
                 HSession.init(pPara);    //Session报文头的初始化
                 IMessage.MessageCmd(NetFn, CmdFn, RqSa);  //IPMI Message头的初始化
@@ -62,7 +62,7 @@ namespace IPMICore.Protocol
             rawData[iPointer++] = Header.Reserved;
             rawData[iPointer++] = Header.RMCPSeqNum;
             rawData[iPointer++] = Header.ClassOfMesg;
-            if (Header.ClassOfMesg == 7)
+            if (Header.ClassOfMesg == GlobalDefine.IPMIMessage)
             {   //if IMPI, go here
                 //Session Header			
                 rawData[iPointer++] = HSession.AuthType;
@@ -153,7 +153,7 @@ namespace IPMICore.Protocol
                 NetFunc = (sbyte)sIPMIBuff[15];
                 cmd = (sbyte)sIPMIBuff[19];
             }
-            if (NetFunc == 36)//ipmi default
+            if (NetFunc == GlobalDefine.FW_RESPONSE)//ipmi default
             {
                 if (cmd == 48)
                 {
@@ -165,9 +165,9 @@ namespace IPMICore.Protocol
                     }
                 }
             }
-            else if (NetFunc == 4)//Chassisctrol
+            else if (NetFunc == GlobalDefine.CHASSIS_RESPONSE)//Chassisctrol
             {
-                if (cmd == 1)
+                if (cmd == GlobalDefine.GET_CHASSIS_STATUS)
                 {
                     byte[] fourByte3 = new byte[4];
                     if (compeletecode == 0)
@@ -177,9 +177,9 @@ namespace IPMICore.Protocol
                     }
                 }//Chassisctrol
             }
-            else if (NetFunc == 28)
+            else if (NetFunc == GlobalDefine.APP_RESPONSE)
             {
-                if (cmd == 57)
+                if (cmd == GlobalDefine.GET_SESSION_CHALLENGE)
                 {
                     byte[] tempBuff1 = new byte[4];
                     byte[] sixteenByte1 = new byte[16];
@@ -191,7 +191,7 @@ namespace IPMICore.Protocol
                         retValue.Add(sixteenByte1);
                     }
                 }
-                else if (cmd == 55)
+                else if (cmd == GlobalDefine.GET_SYSTEM_GUID)
                 {
                     byte[] threeByte1 = new byte[16];
                     if (compeletecode == 0)
@@ -200,7 +200,7 @@ namespace IPMICore.Protocol
                         retValue.Add(threeByte1);
                     }
                 }
-                else if (cmd == 56 && compeletecode == 0 && InRange(iValue + 2, 8, limit))
+                else if (cmd == GlobalDefine.GET_CHANNEL_AUTH_CAP && compeletecode == 0 && InRange(iValue + 2, 8, limit))
                 {
                     byte[] oneByte3 = new byte[1];
                     byte[] oneByte4 = new byte[1];
@@ -221,7 +221,7 @@ namespace IPMICore.Protocol
                     Array.Copy(sIPMIBuff, iValue + 9, oneByte7, 0, 1);
                     retValue.Add(oneByte7);
                 }
-                else if (cmd == 58)
+                else if (cmd == GlobalDefine.ACTIVATE_SESSION)
                 {
                     byte[] oneByte8 = new byte[1];
                     byte[] fourByte3 = new byte[4];
@@ -247,7 +247,7 @@ namespace IPMICore.Protocol
 
                     }
                 }
-                else if (cmd == 61)
+                else if (cmd == GlobalDefine.GET_SESSION_INFO)
                 {
                     byte[] sixByte = new byte[6];
                     if (compeletecode == 0)
@@ -256,7 +256,7 @@ namespace IPMICore.Protocol
                         retValue.Add(sixByte);
                     }
                 }
-                else if (cmd == 59)
+                else if (cmd == GlobalDefine.SET_SESSION_PRIVILEGE)
                 {
                     byte[] oneByte10 = new byte[1];
                     if (compeletecode == 0)
@@ -265,7 +265,7 @@ namespace IPMICore.Protocol
                         retValue.Add(oneByte10);
                     }
                 }
-                else if (cmd == 1)
+                else if (cmd == GlobalDefine.GET_DEVICE_ID)
                 {
                     if (compeletecode == 0)
                     {
@@ -289,7 +289,7 @@ namespace IPMICore.Protocol
                         retValue.Add(fourByte);
                     }
                 }
-                else if (cmd == 4)
+                else if (cmd == GlobalDefine.GET_SELF_TEST_RESULTS)
                 {
                     if (compeletecode == 0)
                     {
@@ -299,7 +299,7 @@ namespace IPMICore.Protocol
                         retValue.Add(rqSA);
                     }
                 }
-                else if (cmd == 7)
+                else if (cmd == GlobalDefine.GET_ACPI_POWER_STATE)
                 {
                     if (compeletecode == 0)
                     {
@@ -309,7 +309,7 @@ namespace IPMICore.Protocol
                         retValue.Add(rqSA);
                     }
                 }
-                else if (cmd == 8)
+                else if (cmd == GlobalDefine.GET_DEVICE_GUID)
                 {
                     if (compeletecode == 0)
                     {
@@ -317,7 +317,7 @@ namespace IPMICore.Protocol
                         retValue.Add(sixteenByte);
                     }
                 }
-                else if (cmd == 68)
+                else if (cmd == GlobalDefine.GET_USER_ACCESS)
                 {
                     if (compeletecode == 0)
                     {
@@ -325,7 +325,7 @@ namespace IPMICore.Protocol
                         retValue.Add(fourByte1);
                     }
                 }
-                else if (cmd == 70)
+                else if (cmd == GlobalDefine.GET_USER_NAME)
                 {
                     if (compeletecode == 0)
                     {
@@ -333,7 +333,7 @@ namespace IPMICore.Protocol
                         retValue.Add(sixteenByte);
                     }
                 }
-                else if (cmd == 84)
+                else if (cmd == GlobalDefine.GET_CHANNEL_CIPHER_SUITES)
                 {
                     byte[] oneByte16 = new byte[1];
                     byte[] sixteenByte3 = new byte[16];
@@ -342,7 +342,7 @@ namespace IPMICore.Protocol
                     retValue.Add(oneByte16);
                     retValue.Add(sixteenByte3);
                 }
-                else if (cmd == 77)
+                else if (cmd == GlobalDefine.GET_USER_PAYLOAD_ACCESS)
                 {
                     Array.Copy(sIPMIBuff, iValue + 2, oneByte, 0, 1);
                     Array.Copy(sIPMIBuff, iValue + 3, rqSA, 0, 1);
@@ -354,9 +354,9 @@ namespace IPMICore.Protocol
                     retValue.Add(retChassisCap);
                 }
             }
-            else if (NetFunc == 44)
+            else if (NetFunc == GlobalDefine.STORAGE_RESPONSE)
             {
-                if (cmd == 64)
+                if (cmd == GlobalDefine.GET_SEL_INFO)
                 {
                     if (compeletecode == 0)
                     {
@@ -374,7 +374,7 @@ namespace IPMICore.Protocol
                         retValue.Add(rqSA);
                     }
                 }
-                else if (cmd == 67)
+                else if (cmd == GlobalDefine.GET_SEL)
                 {
                     if (compeletecode == 0)
                     {
@@ -384,7 +384,7 @@ namespace IPMICore.Protocol
                         retValue.Add(sixteenByte);
                     }
                 }
-                else if (cmd == 72)
+                else if (cmd == GlobalDefine.GET_SEL_TIME)
                 {
 
                     if (compeletecode == 0)
@@ -393,7 +393,7 @@ namespace IPMICore.Protocol
                         retValue.Add(fourByte1);
                     }
                 }
-                else if (cmd == 32)
+                else if (cmd == GlobalDefine.GET_SDR_REPOSITORY_INFO)
                 {
                     if (compeletecode == 0)
                     {
@@ -412,7 +412,7 @@ namespace IPMICore.Protocol
                     }
 
                 }
-                else if (cmd == 40)
+                else if (cmd == GlobalDefine.GET_SDR_REPOSITORY_TIME)
                 {
                     if (compeletecode == 0)
                     {
@@ -420,7 +420,7 @@ namespace IPMICore.Protocol
                         retValue.Add(fourByte1);
                     }
                 }
-                else if (cmd == 35)
+                else if (cmd == GlobalDefine.GET_SDR)
                 {
                     if (compeletecode == 0 && InRange(iValue + 4, ilength - 6 - 4, limit))
                     {
@@ -431,7 +431,7 @@ namespace IPMICore.Protocol
                         retValue.Add(byteBMCIP);
                     }
                 }
-                else if (cmd == 34)
+                else if (cmd == GlobalDefine.RESERVE_SDR_REPOSITORY)
                 {
                     if (compeletecode == 0)
                     {
@@ -439,7 +439,7 @@ namespace IPMICore.Protocol
                         retValue.Add(twoByte);
                     }
                 }
-                else if (cmd == 66)
+                else if (cmd == GlobalDefine.RESERVE_SEL_REPOSITORY)
                 {
                     if (compeletecode == 0)
                     {
@@ -447,7 +447,7 @@ namespace IPMICore.Protocol
                         retValue.Add(twoByte);
                     }
                 }
-                else if (cmd == 70)
+                else if (cmd == GlobalDefine.DELETE_SEL)
                 {
                     if (compeletecode == 0)
                     {
@@ -455,7 +455,7 @@ namespace IPMICore.Protocol
                         retValue.Add(twoByte);
                     }
                 }
-                else if (cmd == 71)
+                else if (cmd == GlobalDefine.CLEAR_SEL)
                 {
                     if (compeletecode == 0)
                     {
@@ -463,7 +463,7 @@ namespace IPMICore.Protocol
                         retValue.Add(retChassisID);
                     }
                 }
-                else if (cmd == 16)
+                else if (cmd == GlobalDefine.GET_FRU_INVENTORY_AREA_INFO)
                 {
                     if (compeletecode == 0)
                     {
@@ -475,7 +475,7 @@ namespace IPMICore.Protocol
                         retValue.Add(retChassisID);
                     }
                 }
-                else if (cmd == 17)
+                else if (cmd == GlobalDefine.READ_FRU_INVENTORY_DATA)
                 {
                     if (compeletecode == 0)
                     {
@@ -491,9 +491,9 @@ namespace IPMICore.Protocol
                     }
                 }
             }
-            else if (NetFunc == 20)
+            else if (NetFunc == GlobalDefine.SENSOR_EVENT_RESPONSE)
             {
-                if (cmd == 33)
+                if (cmd == GlobalDefine.GET_DEVICE_SDR)
                 {
                     if (compeletecode == 0 && InRange(iValue + 4, ilength - 6 - 4, limit))
                     {
@@ -504,9 +504,9 @@ namespace IPMICore.Protocol
                         retValue.Add(twoByte1);
                     }
                 }
-                else if (cmd == 39)
+                else if (cmd == GlobalDefine.GET_SENSOR_THRESHOLD)
                 {
-                    if (compeletecode == 0 && compeletecode == 0 && InRange(iValue + 4, ilength - 6 - 2, limit))
+                    if (compeletecode == 0 && InRange(iValue + 4, ilength - 6 - 2, limit))
                     {
                         Array.Copy(sIPMIBuff, iValue + 2, sixteenByte, 0, 7);
                         retValue.Add(sixteenByte);
@@ -515,7 +515,7 @@ namespace IPMICore.Protocol
                         retValue.Add(tenByte);
                     }
                 }
-                else if (cmd == 45)
+                else if (cmd == GlobalDefine.GET_SENSOR_READING)
                 {
                     if (compeletecode == 0 && InRange(iValue + 4, ilength - 6 - 2, limit))
                     {
@@ -526,7 +526,7 @@ namespace IPMICore.Protocol
                         retValue.Add(tenByte);
                     }
                 }
-                else if (cmd == 16)
+                else if (cmd == GlobalDefine.GET_PEF_CAPABILITIES)
                 {
                     if (compeletecode == 0)
                     {
@@ -534,7 +534,7 @@ namespace IPMICore.Protocol
                         retValue.Add(threeByte);
                     }
                 }
-                else if (cmd == 19)
+                else if (cmd == GlobalDefine.GET_PEF_CONFIGURATION_PARAMETERS)
                 {
                     if (compeletecode == 0 && InRange(iValue + 2, ilength - 6 - 2, limit))
                     {
@@ -544,9 +544,9 @@ namespace IPMICore.Protocol
                     }
                 }
             }
-            else if (NetFunc == 52)//Transport
+            else if (NetFunc == GlobalDefine.TRANSPORT_RESPONSE)//Transport
             {
-                if (cmd == 2) //GetLanConfig
+                if (cmd == GlobalDefine.GET_LAN_CONFIGURATION) //GetLanConfig
                 {
                     if (compeletecode == 0 && InRange(iValue + 3, ilength - 6 - 3, limit))
                     {
@@ -557,7 +557,7 @@ namespace IPMICore.Protocol
                         retValue.Add(sixteenByte1);
                     }
                 }
-                else if (cmd == 4)
+                else if (cmd == GlobalDefine.GET_LAN_STATISTICS)
                 {
                     if (compeletecode == 0)
                     {
@@ -566,7 +566,7 @@ namespace IPMICore.Protocol
                         retValue.Add(sixteenByte2);
                     }
                 }
-                else if (cmd == 34)
+                else if (cmd == GlobalDefine.GET_SOL_CONFIGURATION_PARAMETERS)
                 {
                     if (compeletecode == 0)
                     {
@@ -576,9 +576,9 @@ namespace IPMICore.Protocol
                     }
                 }
             }
-            else if (NetFunc == -60)
+            else if (NetFunc == GlobalDefine.OEM_RESPONSE)
             {
-                if (cmd == 12)
+                if (cmd == GlobalDefine.GET_BIOS_TYPE)
                 {
                     if (compeletecode == 0)
                     {
@@ -588,7 +588,7 @@ namespace IPMICore.Protocol
                         retValue.Add(oneByte);
                     }
                 }
-                else if (cmd == 33)
+                else if (cmd == GlobalDefine.GET_PRODUCT_ID)
                 {
                     if (compeletecode == 0)
                     {
@@ -597,7 +597,7 @@ namespace IPMICore.Protocol
                         retValue.Add(eightByte);
                     }
                 }
-                else if (cmd == 16)
+                else if (cmd == GlobalDefine.IS_UID_LED_PRESENT)
                 {
                     if (compeletecode == 0)
                     {
@@ -606,7 +606,7 @@ namespace IPMICore.Protocol
                         retValue.Add(oneByte11);
                     }
                 }
-                else if (cmd == -120)
+                else if (cmd == GlobalDefine.IS_SUPPORT_STANDARD_GRACEFUL_SHUTDOWN_FOR_OSA)
                 {
                     if (compeletecode == 0)
                     {
@@ -615,7 +615,7 @@ namespace IPMICore.Protocol
                         retValue.Add(oneByte12);
                     }
                 }
-                else if (cmd == 20)
+                else if (cmd == GlobalDefine.GET_LAN_DRIVER)
                 {
                     if (compeletecode == 0)
                     {
@@ -624,7 +624,7 @@ namespace IPMICore.Protocol
                         retValue.Add(fourByte3);
                     }
                 }
-                else if (cmd == -121)
+                else if (cmd == GlobalDefine.IS_POWER_SUPPLY_FAILURE_REVERSE)
                 {
                     if (compeletecode == 0)
                     {
@@ -633,7 +633,7 @@ namespace IPMICore.Protocol
                         retValue.Add(oneByte13);
                     }
                 }
-                else if (cmd == 39)
+                else if (cmd == GlobalDefine.CHECK_NO_VM_AND_WEB)
                 {
                     if (compeletecode == 0)
                     {
@@ -642,7 +642,7 @@ namespace IPMICore.Protocol
                         retValue.Add(oneByte14);
                     }
                 }
-                else if (cmd == 41)
+                else if (cmd == GlobalDefine.IS_OEM_COMMAND_SUPPORTED)
                 {
                     if (compeletecode == 0)
                     {
