@@ -193,11 +193,11 @@ namespace IPMICore.Protocol
                 }
                 else if (cmd == GlobalDefine.GET_SYSTEM_GUID)
                 {
-                    byte[] threeByte1 = new byte[16];
+                    byte[] sixteenByte1 = new byte[16];
                     if (compeletecode == 0)
                     {
-                        Array.Copy(sIPMIBuff, iValue + 2, threeByte1, 0, 16);
-                        retValue.Add(threeByte1);
+                        Array.Copy(sIPMIBuff, iValue + 2, sixteenByte1, 0, 16);
+                        retValue.Add(sixteenByte1);
                     }
                 }
                 else if (cmd == GlobalDefine.GET_CHANNEL_AUTH_CAP && compeletecode == 0 && InRange(iValue + 2, 8, limit))
@@ -426,9 +426,9 @@ namespace IPMICore.Protocol
                     {
                         Array.Copy(sIPMIBuff, iValue + 2, twoByte, 0, 2);
                         retValue.Add(twoByte);
-                        byte[] byteBMCIP = new byte[ilength - 6 - 4];
-                        Array.Copy(sIPMIBuff, iValue + 4, byteBMCIP, 0, ilength - 6 - 4);
-                        retValue.Add(byteBMCIP);
+                        byte[] recordData = new byte[ilength - 6 - 4];
+                        Array.Copy(sIPMIBuff, iValue + 4, recordData, 0, ilength - 6 - 4);
+                        retValue.Add(recordData);
                     }
                 }
                 else if (cmd == GlobalDefine.RESERVE_SDR_REPOSITORY)
@@ -483,10 +483,10 @@ namespace IPMICore.Protocol
                         byte sessionValidFlag = oneByte[0];
                         if (InRange(iValue + 3, sessionValidFlag, limit))
                         {
-                            byte[] sixteenByte1 = new byte[sessionValidFlag];
-                            Array.Copy(sIPMIBuff, iValue + 3, sixteenByte1, 0, sessionValidFlag);
+                            byte[] sessionData = new byte[sessionValidFlag];
+                            Array.Copy(sIPMIBuff, iValue + 3, sessionData, 0, sessionValidFlag);
                             retValue.Add(oneByte);
-                            retValue.Add(sixteenByte1);
+                            retValue.Add(sessionData);
                         }
                     }
                 }
@@ -499,9 +499,9 @@ namespace IPMICore.Protocol
                     {
                         Array.Copy(sIPMIBuff, iValue + 2, twoByte, 0, 2);
                         retValue.Add(twoByte);
-                        byte[] twoByte1 = new byte[ilength - 6 - 4];
-                        Array.Copy(sIPMIBuff, iValue + 4, twoByte1, 0, ilength - 6 - 4);
-                        retValue.Add(twoByte1);
+                        byte[] recordData = new byte[ilength - 6 - 4];
+                        Array.Copy(sIPMIBuff, iValue + 4, recordData, 0, ilength - 6 - 4);
+                        retValue.Add(recordData);
                     }
                 }
                 else if (cmd == GlobalDefine.GET_SENSOR_THRESHOLD)
@@ -510,9 +510,9 @@ namespace IPMICore.Protocol
                     {
                         Array.Copy(sIPMIBuff, iValue + 2, sixteenByte, 0, 7);
                         retValue.Add(sixteenByte);
-                        byte[] tenByte = new byte[ilength - 6 - 2];
-                        Array.Copy(sIPMIBuff, iValue + 4, tenByte, 0, ilength - 6 - 2);
-                        retValue.Add(tenByte);
+                        byte[] responseData = new byte[ilength - 6 - 2];
+                        Array.Copy(sIPMIBuff, iValue + 4, responseData, 0, ilength - 6 - 2);
+                        retValue.Add(responseData);
                     }
                 }
                 else if (cmd == GlobalDefine.GET_SENSOR_READING)
@@ -521,9 +521,9 @@ namespace IPMICore.Protocol
                     {
                         Array.Copy(sIPMIBuff, iValue + 2, fourByte1, 0, 4);
                         retValue.Add(fourByte1);
-                        byte[] tenByte = new byte[ilength - 6 - 2];
-                        Array.Copy(sIPMIBuff, iValue + 4, tenByte, 0, ilength - 6 - 2);
-                        retValue.Add(tenByte);
+                        byte[] responseData = new byte[ilength - 6 - 2];
+                        Array.Copy(sIPMIBuff, iValue + 4, responseData, 0, ilength - 6 - 2);
+                        retValue.Add(responseData);
                     }
                 }
                 else if (cmd == GlobalDefine.GET_PEF_CAPABILITIES)
@@ -538,9 +538,9 @@ namespace IPMICore.Protocol
                 {
                     if (compeletecode == 0 && InRange(iValue + 2, ilength - 6 - 2, limit))
                     {
-                        byte[] tenByte = new byte[ilength - 6 - 2];
-                        Array.Copy(sIPMIBuff, iValue + 2, tenByte, 0, ilength - 6 - 2);
-                        retValue.Add(tenByte);
+                        byte[] responseData = new byte[ilength - 6 - 2];
+                        Array.Copy(sIPMIBuff, iValue + 2, responseData, 0, ilength - 6 - 2);
+                        retValue.Add(responseData);
                     }
                 }
             }
@@ -552,27 +552,27 @@ namespace IPMICore.Protocol
                     {
                         Array.Copy(sIPMIBuff, iValue + 2, oneByte, 0, 1);//乱七八糟的参数
                         retValue.Add(oneByte);
-                        byte[] sixteenByte1 = new byte[ilength - 6 - 3];
-                        Array.Copy(sIPMIBuff, iValue + 3, sixteenByte1, 0, ilength - 6 - 3);
-                        retValue.Add(sixteenByte1);
+                        byte[] parameterData = new byte[ilength - 6 - 3];
+                        Array.Copy(sIPMIBuff, iValue + 3, parameterData, 0, ilength - 6 - 3);
+                        retValue.Add(parameterData);
                     }
                 }
                 else if (cmd == GlobalDefine.GET_LAN_STATISTICS)
                 {
                     if (compeletecode == 0)
                     {
-                        byte[] sixteenByte2 = new byte[18];
-                        Array.Copy(sIPMIBuff, iValue + 2, sixteenByte2, 0, 18);
-                        retValue.Add(sixteenByte2);
+                        byte[] eighteenByte = new byte[18];
+                        Array.Copy(sIPMIBuff, iValue + 2, eighteenByte, 0, 18);
+                        retValue.Add(eighteenByte);
                     }
                 }
                 else if (cmd == GlobalDefine.GET_SOL_CONFIGURATION_PARAMETERS)
                 {
                     if (compeletecode == 0)
                     {
-                        byte[] sixteenByte2 = new byte[2];
-                        Array.Copy(sIPMIBuff, iValue + 2, sixteenByte2, 0, 2);
-                        retValue.Add(sixteenByte2);
+                        byte[] twoByte3 = new byte[2];
+                        Array.Copy(sIPMIBuff, iValue + 2, twoByte3, 0, 2);
+                        retValue.Add(twoByte3);
                     }
                 }
             }
