@@ -92,7 +92,7 @@ namespace IPMICore.Commands
             return oSensor;
         }
         // helper function, called by GetSensorReading, actually does the calculation on the sensors raw value.  
-        private string GetSensorValue(SensorRecords record, byte[] bytey, bool bresult)
+        private string GetSensorValue(SensorRecords record, byte[] byteresult, bool bresult)
         {
             string value = "0";
             int M = record.M;
@@ -100,12 +100,12 @@ namespace IPMICore.Commands
             int RExp = record.RExp;
             int BExp = record.BExp;
             // Only the first response byte is the raw analog reading.
-            int reading = ConversionUtils.ByteToInt(bytey, 0, 1);
+            int reading = ConversionUtils.ByteToInt(byteresult, 0, 1);
             if (record.SensorType == 4) //temperature
             {
-                // This only changes bytey[0] after the reading has been taken from it. It does
+                // This only changes byteresult[0] after the reading has been taken from it. It does
                 // affect the "0.0" check below.
-                if (!bresult) bytey[0] = unchecked((byte)-1);  // if its not a good reading, set to max byte val
+                if (!bresult) byteresult[0] = unchecked((byte)-1);  // if its not a good reading, set to max byte val
                 // The reading is (M*raw + B*10^BExp) * 10^RExp. For example, M=1, B=0, RExp=0 and
                 // raw 45 give 45.
                 double rval = (M * reading + B * Math.Pow(10, BExp)) * Math.Pow(10, RExp);
@@ -118,13 +118,13 @@ namespace IPMICore.Commands
 
                 value = x.ToString();    
 
-                int y = unchecked((int)-1);
+                int y = -1;
                 unchecked
                 {
                     // A raw byte of 0 or 255 (or a failed read, see above) is reported as "0.0"
                     // instead of the computed value.
-                    if (bytey[0] == 0) bytey[0] = (byte)y;
-                    if (bytey[0] == (byte)y) value = "0.0";
+                    if (byteresult[0] == 0) byteresult[0] = (byte)y;
+                    if (byteresult[0] == (byte)y) value = "0.0";
                 }
             }
             else if (record.SensorType == 2)  //voltage
@@ -132,12 +132,12 @@ namespace IPMICore.Commands
                 // The value is scaled by 100 and truncated to int, so it keeps two decimals. For
                 // example, 12.3456 gives 1234, which is shown as 12.34.
                 int x = (int)((M * reading + B * Math.Pow(10, BExp)) * Math.Pow(10, RExp) * 100);
-                // A raw 0 or 255 is treated as no valid reading. This also clears bytey[0] in the
+                // A raw 0 or 255 is treated as no valid reading. This also clears byteresult[0] in the
                 // caller's buffer.
                 if (reading == 0 || reading == 255)  //if its 0, thats bad
                 {
                     value = "0.0";
-                    bytey[0] = 0; 
+                    byteresult[0] = 0; 
                 }
                 else
                 {
@@ -177,7 +177,6 @@ namespace IPMICore.Commands
             int recIndex = 0;
             bool bresult = false;
 
-            recIndex = 0; 
             RecordID[0] = ((byte)(recIndex));
             RecordID[1] = ((byte)(recIndex >> 8));
 
@@ -190,13 +189,12 @@ namespace IPMICore.Commands
                 {
                     bresult = false;
                     ByteToRead[0] = 0;
-                    int readAll = 16;
                     // Cleared first, so bytes a partial read leaves out are 0 rather than the
                     // previous record's.
                     Array.Clear(byteresult, 0, byteresult.Length);
                     // The first read asks for 16 bytes: a controller may refuse 0xFF (the whole
                     // record) with 0xCA, as ipmi_sim does. The loop below fetches the rest.
-                    if (GetSDRRecord(Offset, RecordID, NextRecordID, ByteToRead, byteresult, retlength, (byte)readAll))
+                    if (GetSDRRecord(Offset, RecordID, NextRecordID, ByteToRead, byteresult, retlength, 16))
                     {
                         SensorRecords sr = new SensorRecords();
 
@@ -234,7 +232,7 @@ namespace IPMICore.Commands
                                 {
                                     break;
                                 }
-                                Array.Copy((Array)byteresult2, 0, (Array)byteresult, retlength[0], retlength2[0]);
+                                Array.Copy(byteresult2, 0, byteresult, retlength[0], retlength2[0]);
                                 retlength[0] = retlength[0] + retlength2[0];
                                 remain = remain - retlength2[0];
                             }
@@ -266,8 +264,7 @@ namespace IPMICore.Commands
                             // The name starts at offset 48 and runs to the end of the bytes
                             // received. A short record gives an empty name.
                             int namelen = Math.Max(retlength[0] - 48, 0);
-                            string SensorName = ConversionUtils.NewString(byteresult, 48, namelen);
-                            sr.SensorName = SensorName;
+                            sr.SensorName = ConversionUtils.NewString(byteresult, 48, namelen);
                             sr.Maximum = byteresult[34];
                             sr.Minimum = byteresult[35];
   
@@ -308,15 +305,15 @@ namespace IPMICore.Commands
                                 int intvalue;
                                 if (Linearization == 7)
                                 {
-                                    fValue = (double)((M * (double)rawReading + B * Math.Pow(10, BExp)) * Math.Pow(10, RExp));
+                                    fValue = (M * rawReading + B * Math.Pow(10, BExp)) * Math.Pow(10, RExp);
                                     intvalue = (int)(1 / fValue);
                                     sr.valueString = intvalue.ToString();
 
-                                    fValue = (double)((M * ConversionUtils.ByteToInt(byteresult, 34, 1) + B * Math.Pow(10, BExp)) * Math.Pow(10, RExp));
+                                    fValue = (M * ConversionUtils.ByteToInt(byteresult, 34, 1) + B * Math.Pow(10, BExp)) * Math.Pow(10, RExp);
                                     intvalue = (int)(1 / fValue);
                                     sr.MaxString = intvalue.ToString();
 
-                                    fValue = (double)((M * ConversionUtils.ByteToInt(byteresult, 35, 1) + B * Math.Pow(10, BExp)) * Math.Pow(10, RExp));
+                                    fValue = (M * ConversionUtils.ByteToInt(byteresult, 35, 1) + B * Math.Pow(10, BExp)) * Math.Pow(10, RExp);
                                     intvalue = (int)(1 / fValue);
                                     sr.MinString = intvalue.ToString();
 
@@ -439,22 +436,15 @@ namespace IPMICore.Commands
 
                         // Advances to the next record ID returned by the controller. 65535
                         // (0xFFFF) ends the walk.
-                        Array.Copy((Array)NextRecordID, 0, (Array)RecordID, 0, 2);
+                        Array.Copy(NextRecordID, 0, RecordID, 0, 2);
                         bresult = true;
                     }
                     count++;
                 }
                 while ((ConversionUtils.ByteToInt(RecordID, 0, 2) != 65535) && bresult && (count < TotalSDR));
             }
-            // Both branches return the same flag: true only if the last record read succeeded.
-            if (ConversionUtils.ByteToInt(RecordID, 0, 2) == 65535)
-            {
-                return bresult;
-            }
-            else
-            {
-                return bresult;
-            }
+            // True only if the last record read succeeded.
+            return bresult;
         }
         // this function calls the IPMI function to get get the sensor raw data.
         private bool GetSensor(int SensorNum, byte[] byteResult)
@@ -498,10 +488,8 @@ namespace IPMICore.Commands
         {
 
             bool result = false;
-            // The initial 22 is always overwritten by the requested byte count.
-            byte[] dataToSend = new byte[] { 22 };
+            byte[] dataToSend = new byte[] { pByteToRead };
             byte[] ret;
-            dataToSend[0] = pByteToRead;
             _sessionManager._protocolManager.InitFrame();
             _sessionManager._protocolManager.AddParameter(ReserveID);
 
