@@ -7,8 +7,8 @@ namespace IPMICore
     {
         #region Client side Property
 
-        public const byte ASFMessage = (byte)0x06;  //0000 0110b  xxx0 0000b
-        public const byte IPMIMessage = (byte)0x07; //0000 0111b  xxx0 0000b
+        public const byte ASFMessage = 0x06;  //0000 0110b  xxx0 0000b
+        public const byte IPMIMessage = 0x07; //0000 0111b  xxx0 0000b
 
         #endregion
 

@@ -44,7 +44,7 @@ namespace IPMICore
 
         public bool Login(string username, string password)
         {
-            Session.IPMIVersion = 2;
+            Session.IPMIVersion = GlobalDefine.IPMIV20Plus;
             byte[] zero = new byte[4];
             byte[] passwordBytes;
             bool bRet = false;
@@ -63,13 +63,13 @@ namespace IPMICore
             Session.SessionActivated = true;
             // Resets the session sequence number to zero for the new login.
             System.Array.Copy(zero, 0, Session.SessionSeq, 0, 4);
-            if (Session.IPMIVersion == 2)
+            if (Session.IPMIVersion == GlobalDefine.IPMIV20Plus)
             {
                 // The cipher suite is set before RAKPTalker is created, so the key exchange uses
                 // algorithm 1 for all three roles.
-                Session.cipherSuite.setAuthenticationAlgorithm(1);
-                Session.cipherSuite.setIntegrityAlgorithm(1);
-                Session.cipherSuite.setConfidentialityAlgorithm(1);
+                Session.cipherSuite.setAuthenticationAlgorithm(Security.CipherSuite.AUTHENTICATION_ALGORITHM_RAKP_HMAC_SHA1);
+                Session.cipherSuite.setIntegrityAlgorithm(Security.CipherSuite.INTEGRITY_ALGORITHM_HMAC_SHA1_96);
+                Session.cipherSuite.setConfidentialityAlgorithm(Security.CipherSuite.CONFIDENTIALITY_ALGORITHM_AES_CBC_128);
                 rakpTalker = new Protocol.RAKPTalker(Session, udpSocket);
                 byte privilegeLevel = rakpTalker.testUserPrivilegeByLogin(username, Session.UserPassword);
                 // A privilege of 0 means the credential test failed, so openSession is not

@@ -107,7 +107,7 @@ namespace IPMICore.Commands
             }
             // The extra access write is only sent for IPMI 2.0 sessions, and its result is not
             // checked here.
-            if (_sessionManager.Session.IPMIVersion == 2)
+            if (_sessionManager.Session.IPMIVersion == GlobalDefine.IPMIV20Plus)
             {
                 setUserAccessPlus(emptyUserID, privilege);
             }
@@ -176,7 +176,7 @@ namespace IPMICore.Commands
             {
                 return false;
             }
-            if (_sessionManager.Session.IPMIVersion == 2)
+            if (_sessionManager.Session.IPMIVersion == GlobalDefine.IPMIV20Plus)
             {
                 if (!setUserAccessPlus(userID, Privilege))
                 {
@@ -540,7 +540,7 @@ namespace IPMICore.Commands
             Int32 maxLength = 0;
             // IPMI 2.0 sets bit 7 of the ID byte and allows 20 password bytes; otherwise 16.
             // Longer passwords are cut and shorter ones padded with zeros.
-            if (_sessionManager.Session.IPMIVersion == 2)
+            if (_sessionManager.Session.IPMIVersion == GlobalDefine.IPMIV20Plus)
             {
                 data = new byte[22];
 
@@ -612,7 +612,7 @@ namespace IPMICore.Commands
             Boolean bResult = false;
             byte[] data = new byte[2];
 
-            if (_sessionManager.Session.IPMIVersion == 2)
+            if (_sessionManager.Session.IPMIVersion == GlobalDefine.IPMIV20Plus)
             {
                 // Masking with 0xbf keeps bit 7 but clears bit 6; the 0x01 or 0x00 operation byte
                 // enables or disables the user.

@@ -5,7 +5,7 @@ namespace IPMICore.Protocol
     /// </summary>
     class RMCPFactory
     {
-        public static readonly Protocol.RMCPFactory instance = new Protocol.RMCPFactory();
+        public static readonly RMCPFactory instance = new RMCPFactory();
         GlobalDefine gd = new GlobalDefine();
 
         /**
@@ -15,12 +15,12 @@ namespace IPMICore.Protocol
         public virtual RMCP createRMCP(CSession session)
         {
             // Only version 0x02 yields RMCPPlus. Every other value falls back to plain RMCP.
-            if (session.IPMIVersion == 0x00 || session.IPMIVersion == 0x00)
+            if (session.IPMIVersion == GlobalDefine.IPMIV15)
             {
                 return new RMCP();
                 
             }
-            else if (session.IPMIVersion == 0x02)
+            else if (session.IPMIVersion == GlobalDefine.IPMIV20Plus)
             {
                 return new RMCPPlus();
             }

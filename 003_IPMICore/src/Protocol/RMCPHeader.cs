@@ -19,7 +19,7 @@ namespace IPMICore.Protocol
             }
             public void init()//针对不同类型的ClassMessage,初始化时必须传有不同的值
             {
-                init((byte)0x07);
+                init(GlobalDefine.IPMIMessage);
 
             }
 
