@@ -28,7 +28,7 @@ namespace EventLogger
 
         private void Window_Loaded(object sender, RoutedEventArgs e)
         {
-            bool testConnected = DBFunctions.TestConnection();
+            DBFunctions.TestConnection();
             StartTimer();
         }
 

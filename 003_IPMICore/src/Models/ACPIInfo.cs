@@ -30,17 +30,9 @@ namespace IPMICore.Models
             }
 
             ACPIInfo ret = new ACPIInfo();
-            int index = 0;
-            byte[] tmp_rv = new byte[1];
             // Each entry must be a byte[] of at least one byte. Only its first byte is used.
-            byte[] tmp = (byte[])raw[index];
-            Array.Copy(tmp, 0, tmp_rv, 0, 1);
-            ret.systemState = tmp_rv[0];
-            index++;
-            byte[] tmpR = new byte[1];
-            tmp = (byte[])raw[index];
-            Array.Copy(tmp, 0, tmpR, 0, 1);
-            ret.deviceState = tmpR[0];
+            ret.systemState = ((byte[])raw[0])[0];
+            ret.deviceState = ((byte[])raw[1])[0];
 
             return ret;
         }

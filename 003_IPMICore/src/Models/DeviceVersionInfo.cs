@@ -43,50 +43,32 @@ namespace IPMICore.Models
                 DeviceVersionInfo deviceVersion = new DeviceVersionInfo();
 
                 //Device id
-                byte[] tmp = new byte[1];
-                byte[] tmpArray = (byte[])raw[rawPosition];
-                Array.Copy(tmpArray, 0, tmp, 0, 1);
-                deviceVersion.deviceID = tmp[0];
+                deviceVersion.deviceID = ((byte[])raw[rawPosition])[0];
                 rawPosition++;
 
                 //Device revision
-                tmp = new byte[1];
-                tmpArray = (byte[])raw[rawPosition];
-                Array.Copy(tmpArray, 0, tmp, 0, 1);
-                deviceVersion.deviceRevision = tmp[0];
+                deviceVersion.deviceRevision = ((byte[])raw[rawPosition])[0];
                 rawPosition++;
 
                 //Firmware revision 1
-                tmp = new byte[1];
-                tmpArray = (byte[])raw[rawPosition];
-                Array.Copy(tmpArray, 0, tmp, 0, 1);
-                deviceVersion.firmwareRevision1 = tmp[0];
+                deviceVersion.firmwareRevision1 = ((byte[])raw[rawPosition])[0];
                 rawPosition++;
 
                 //Firmware revision 2
-                tmp = new byte[1];
-                tmpArray = (byte[])raw[rawPosition];
-                Array.Copy(tmpArray, 0, tmp, 0, 1);
-                deviceVersion.firmwareRevision2 = tmp[0];
+                deviceVersion.firmwareRevision2 = ((byte[])raw[rawPosition])[0];
                 rawPosition++;
 
                 //IPMI Version
-                tmp = new byte[1];
-                tmpArray = (byte[])raw[rawPosition];
-                Array.Copy(tmpArray, 0, tmp, 0, 1);
-                deviceVersion.IPMIVersion = tmp[0];
+                deviceVersion.IPMIVersion = ((byte[])raw[rawPosition])[0];
                 rawPosition++;
 
                 //Additional device support
-                tmp = new byte[1];
-                tmpArray = (byte[])raw[rawPosition];
-                Array.Copy(tmpArray, 0, tmp, 0, 1);
-                deviceVersion.additionalDeviceSupport = tmp[0];
+                deviceVersion.additionalDeviceSupport = ((byte[])raw[rawPosition])[0];
                 rawPosition++;
 
                 //Manufacturer ID
                 deviceVersion.manufacturerID = new byte[3];
-                tmpArray = (byte[])raw[rawPosition];
+                byte[] tmpArray = (byte[])raw[rawPosition];
                 Array.Copy(tmpArray, 0, deviceVersion.manufacturerID, 0, 3);
                 rawPosition++;
 
