@@ -41,19 +41,15 @@ namespace IPMICore.Protocol
 		//for the IPMI 1.5 session
 		public void init(ArrayList pPara)
 		{
-			int index;
 			// Expects three byte arrays in order: auth type, sequence number, session ID. Arrays
 			// shorter than 4 bytes make the copies throw.
 			byte[] raw=(byte[])pPara[0];	//for authtype
-			index=0;
-			AuthType=raw[index]; // Auth Type
+			AuthType=raw[0]; // Auth Type
 			
 			raw=(byte[])pPara[1];	//for session sequence no
-			index=0;
 			System.Array.Copy(raw,0,SessionSeq,0,4);
 
 			raw=(byte[])pPara[2];	//for session ID
-			index=0;
 			System.Array.Copy(raw,0,SessionID,0,4);
 			
 		}
@@ -64,21 +60,16 @@ namespace IPMICore.Protocol
 		//for ipmi v2.0 session only
 		public void initForRMCPPlus(ArrayList pPara)
 		{
-			int index;
 			byte[] raw=(byte[])pPara[0];	//for authtype
-			index=0;
-			AuthType=raw[index]; // Auth Type
+			AuthType=raw[0]; // Auth Type
 			
 			raw=(byte[])pPara[1];	//for payload type
-			index=0;
-			payLoadType=raw[index];
+			payLoadType=raw[0];
 			
 			raw=(byte[])pPara[2];	//for session sequence no
-			index=0;
 			System.Array.Copy(raw,0,SessionSeq,0,4);
 
 			raw=(byte[])pPara[3];	//for session ID
-			index=0;
 			System.Array.Copy(raw,0,SessionID,0,4);
 			
 		}
